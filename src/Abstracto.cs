@@ -46,6 +46,10 @@ public enum DeactivateStatus { killedByPlayer, outOfBorder, killedByBrick, kille
 
 public enum HintType { weapon, especial}
 
+/// <summary>
+/// Values ending in Patrol make Transfomate report the piece as mobile; King also bumps the king
+/// count.
+/// </summary>
 public enum HuntedFigure { King, Pawn, KnightStatic, KnightPatrol, RookStatic, RookPatrol, BishopStatic, BishopPatrol, QweenStatic, QweenPatrol}
 
 public enum AbsorberType { player, support, ball, warlock, thief}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityExtension;
 
 /// <summary>
 /// Runs the single active blessing, hooks its effect to Observer events, and rolls pillar

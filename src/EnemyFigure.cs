@@ -169,7 +169,7 @@ public class EnemyFigure : MonoBehaviour, IOutlineable, ICanbeAnimated
 
             fractureRepository.Activate(transform.position, false);
         }
-        else if (ds == DeactivateStatus.removed || ds == DeactivateStatus.killedByBrick)      // игрок ударил сзади и фигура была уничтожена
+        else if (ds == DeactivateStatus.killedByPlayer || ds == DeactivateStatus.killedByBrick)      // игрок ударил сзади и фигура была уничтожена
         {
             
             gameManager.ChangeFilth(figure, true);
@@ -371,13 +371,13 @@ public class EnemyFigure : MonoBehaviour, IOutlineable, ICanbeAnimated
             particleController.EspecialParticleRelease(transform.position, 2, 3.0f);
             // Energy after filth, or filth after energy, becomes both; a repeated hit of the same
             // kind changes nothing.
-            if (poweredStatus == Powered.nothing) { poweredStatus = Powered.energy; }
+            if (poweredStatus == Powered.none) { poweredStatus = Powered.energy; }
             else if (poweredStatus == Powered.flith) { poweredStatus = Powered.both; }
         }
         else if (other.gameObject.CompareTag("TrapFlith"))     // взаимодействие с грязной линией
         {
             particleController.EspecialParticleRelease(transform.position, 1, 3.0f);
-            if (poweredStatus == Powered.nothing) { poweredStatus = Powered.flith; }
+            if (poweredStatus == Powered.none) { poweredStatus = Powered.flith; }
             else if (poweredStatus == Powered.energy) { poweredStatus = Powered.both; }
         }
         else if (other.gameObject.CompareTag("SpearMill"))

@@ -12,7 +12,7 @@ public class FigureSpawnerAssistantHostage : FigureSpamerAssistant
     {
         if (flithTextSpamer != null)
         {
-            flithTextSpamer.DelayedStart(flyingTApplyToWhite: false, nPoolSize: 5);
+            flithTextSpamer.DelayedStart(hideColor: false, howMany: 5);
         }
 
     }

@@ -85,7 +85,7 @@ public class Hostage : EnemyFigure
             gameManager.DestroyBlack(figure, 2);
             fractureRepository.Activate(this.transform.position, false);
         }
-        else if (ds == DeactivateStatus.playerHasBeenKilled || ds == DeactivateStatus.killedByBrick)
+        else if (ds == DeactivateStatus.killedByPlayer || ds == DeactivateStatus.killedByBrick)
         {
             HostageWasKilled();
             Debug.Log("Думал это недопустимо");

@@ -51,8 +51,8 @@ public class SabotagePlayerHunter : PlayerHunter
                 sabotageTargetController.ChangeEnemies(-1);
                 ef.Execute(DeactivateStatus.disappear);
                 sabotageReflector.DysplayTargetInfo(false);
-                // The player takes the captured shape unless it is the same shape, None or a King.
-                if (defeatedFigure != player.FIGURE && defeatedFigure != Figure.None && defeatedFigure != Figure.King)
+                // The player takes the captured shape unless it is the same shape, a Pawn or a King.
+                if (defeatedFigure != player.FIGURE && defeatedFigure != Figure.Pawn && defeatedFigure != Figure.King)
                 {
                     player.FIGURE = defeatedFigure;
                 }

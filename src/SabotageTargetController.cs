@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
-using YG;
 using Random = UnityEngine.Random;
 
 public class SabotageTargetController : TargetsController

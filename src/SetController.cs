@@ -1,5 +1,4 @@
 using UnityEngine;
-using YG;
 
 public class SetController : MonoBehaviour
 {
@@ -8,9 +7,11 @@ public class SetController : MonoBehaviour
 
     public void Recolor()
     {
+        foreach (Alfacontroller aC in figuresScripts) aC.Recolor();
     }
 
     public void Fade()
     {
+        foreach (Alfacontroller aC in figuresScripts) aC.Fade();
     }
 }

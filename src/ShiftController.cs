@@ -137,11 +137,11 @@ public class ShiftController : MonoBehaviour
         {
             // The column is bounded to 0..7 here as well, apart from the button checks.
             if (playerScrirp.XPOS < 7)
-                playerScrirp.ChangePosition(new Vector2(1, 0));
+                playerScrirp.ChangePosition(new Vector2(1, 0), 0);
         }
         else if (playerScrirp.XPOS > 0)
         {
-            playerScrirp.ChangePosition(new Vector2(-1, 0));
+            playerScrirp.ChangePosition(new Vector2(-1, 0), 0);
         }
     }
 

@@ -146,8 +146,8 @@ public class SpawnerAssistant : MonoBehaviour
     private void ThirdStepSpamBonus(int x, int z, float zPos)//ПРОХОД 3
     {
         GameObject powerUp = Instantiate(prefabBonus, new Vector3((-3f + x * 1.1f), 2f, zPos * 1.1f), Quaternion.identity);
-        // magic is used as the marker for no externally assigned bonus.
-        if (targetsController.COUNTED_BONUS == WeaponType.magic)//если бонус не назначен извне
+        // none is used as the marker for no externally assigned bonus.
+        if (targetsController.COUNTED_BONUS == WeaponType.none)//если бонус не назначен извне
         {
             nSec = Random.Range(0, avaiableBonuses.Count);
             powerUp.GetComponent<PowerUp>().SetType(Store.instanse.DICT_DEFS[avaiableBonuses[nSec]]);

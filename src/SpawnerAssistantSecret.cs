@@ -38,7 +38,7 @@ public class SpawnerAssistantSecret : SpawnerAssistant
 
     public override void CreateFlyingTextPool()
     {
-        flithTextSpamer.DelayedStart(flyingTApplyToWhite:false, nPoolSize:5);
+        flithTextSpamer.DelayedStart(hideColor:false, howMany:5);
     }
 
     /// <summary>
@@ -175,6 +175,6 @@ public class SpawnerAssistantSecret : SpawnerAssistant
         bonus.GetComponent<PowerUp>().SetType(Store.instanse.DICT_DEFS[wT]);
 
         simpleSpawner.AddBonusOrTrap(bonus);
-        absorber.AbsorbPowerUp(bonus, targ: playerTransform, AbsorberType.player);
+        absorber.AbsorbPowerUp(bonus, absorberTransform: playerTransform, AbsorberType.player);
     }
 }

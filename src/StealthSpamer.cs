@@ -4,11 +4,6 @@ using UnityEngine;
 using static ChessClansKeeper;
 
 /// <summary>
-/// Values ending in Patrol make Transfomate report the piece as mobile; King also bumps the king
-/// count.
-/// </summary>
-public enum HuntedFigure { King, Pawn, KnightStatic, KnightPatrol, RookStatic, RookPatrol, BishopStatic, BishopPatrol, QweenStatic, QweenPatrol}
-/// <summary>
 /// Builds the 10×10 hunt board, spawns the pieces listed by StealthRepository and, on demand, turns
 /// sleeping pawns into new pieces or puts a standing piece on patrol.
 /// </summary>

@@ -99,7 +99,7 @@ public class StoryTeller : MonoBehaviour
         nextButtonText = nextButtonGo.GetComponentInChildren<Text>();
         resumeButtonText.text = ConstantRepository.GetTextConstantCitadel(17);
         nextButtonText.text = ConstantRepository.GetTextConstantCitadel(16);
-        if (!Store.SABOTAGE && Store.CURRENT_FOUNDATION != Foundation.foundNothing)
+        if (!Store.SABOTAGE && Store.CURRENT_FOUNDATION != Foundation.foundResting)
         {
             if (Store.CURRENT_FOUNDATION == Foundation.foundRetreatDefeat)
             {

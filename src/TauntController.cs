@@ -46,7 +46,7 @@ public class TauntController : MonoBehaviour
             {
                 if (temp[i, j] != null)
                 {
-                    if (temp[i, j].FIGURE == Figure.Coward)
+                    if (temp[i, j].FIGURE == Figure.Pawn)
                     {
                         cowards.Add(temp[i, j]);
                     }
