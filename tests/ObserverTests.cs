@@ -6,7 +6,7 @@ public class ObserverTests : EngineTest
     [Fact]
     public void J03_Statistics()
     {
-        Observer observer = new GameObject("Observer").AddComponent<Observer>();
+        Observer observer = SceneKit.Make<Observer>("Observer");
         Assert.Same(observer, Observer.instanse);
 
         Observer.FixStart(8);
@@ -18,7 +18,7 @@ public class ObserverTests : EngineTest
 
         Assert.Equal(new[] { 0, 0, 1, 0 }, Observer.MODES_PLAYED);
         Assert.Equal(2, Observer.CURRENT_REVILATIONS);
-        int[] other = Get<int[]>(observer, "otherCounter");
+        int[] other = observer.Get<int[]>("otherCounter");
         Assert.Equal(1, other[0]);
         Assert.Equal(8, other[1]);
     }

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scene 0, the main menu, as the scene file builds it: the kept objects, then the menu with its
+/// labels, the name field, the curtains, the player panel, the avatar picker and the advisor.
+/// </summary>
+public class MainMenuScene
+{
+    public MainMenu menu;
+    public GloryReflector glory;
+    public InputField nameField;
+    public Animator curtains;
+    public PlayerInfoPanel playerPanel;
+    public AvatarPanel avatarPanel;
+    public AvatarIcon[] avatarIcons = new AvatarIcon[36];
+    public Advisor advisor;
+    public Image portrait;
+
+    public static MainMenuScene Build()
+    {
+        KeptObjects.Build();
+        MainMenuScene s = new MainMenuScene();
+        GameObject canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+
+        s.curtains = SceneKit.Make<Animator>("Curtains", canvas.transform);
+        s.nameField = SceneKit.Make<InputField>("NameField", canvas.transform);
+        s.portrait = SceneKit.Make<Image>("CurrentAvatar", canvas.transform);
+
+        s.advisor = SceneKit.Make<RectTransform>("Advisor", canvas.transform).gameObject.AddComponent<Advisor>();
+        s.advisor.Set("advisorIndex", 0).Set("numberOfStartTips", 5).Fill();
+
+        s.avatarPanel = SceneKit.Make<AvatarPanel>("AvatarPanel", canvas.transform);
+        s.avatarPanel.Set("currentAvatarImage", s.portrait).Set("hisParent", s.avatarPanel.gameObject).Fill(36);
+        for (int i = 0; i < s.avatarIcons.Length; i++)
+            s.avatarIcons[i] = SceneKit.Make<AvatarIcon>("Avatar" + i, s.avatarPanel).Set("avatarPanel", s.avatarPanel).Set("hisIndex", i);
+        s.avatarPanel.gameObject.SetActive(false);
+
+        s.playerPanel = SceneKit.Make<PlayerInfoPanel>("PlayerInfoPanel", canvas.transform)
+            .Set("avatarPanel", s.avatarPanel.gameObject).Set("currentAvatarImage", s.portrait);
+        s.playerPanel.Fill();
+        s.playerPanel.Get<GameObject>("statistics").SetActive(false);
+
+        s.glory = SceneKit.Make<GloryReflector>("GloryReflector", canvas.transform);
+        s.glory.Set("advisor", s.advisor).Fill();
+        s.glory.Set("allTextOnCanvas", canvas.GetComponentsInChildren<Text>());
+
+        Text campaignLabel = s.glory.Get<Text>("campaignButtonText");
+        TextSizeAdjusterMainMenu campaignSize = campaignLabel.gameObject.AddComponent<TextSizeAdjusterMainMenu>().Set("myText", campaignLabel);
+
+        s.menu = SceneKit.Make<MainMenu>("MainMenu", canvas.transform);
+        s.menu.Set("curtains", s.curtains.gameObject).Set("gloryReflector", s.glory).Set("inputField", s.nameField)
+            .Set("textSizeAdjusterMainMenus", new[] { campaignSize });
+
+        canvas.SetActive(true);
+        return s;
+    }
+}
