@@ -28,7 +28,9 @@ public class MainMenuScene
         s.nameField = SceneKit.Make<InputField>("NameField", canvas.transform);
         s.portrait = SceneKit.Make<Image>("CurrentAvatar", canvas.transform);
 
-        s.advisor = SceneKit.Make<RectTransform>("Advisor", canvas.transform).gameObject.AddComponent<Advisor>();
+        RectTransform advisorPanel = SceneKit.Make<RectTransform>("Advisor", canvas.transform);
+        advisorPanel.anchoredPosition = new Vector2(170, -140);
+        s.advisor = advisorPanel.gameObject.AddComponent<Advisor>();
         s.advisor.Set("advisorIndex", 0).Set("numberOfStartTips", 5).Fill();
 
         s.avatarPanel = SceneKit.Make<AvatarPanel>("AvatarPanel", canvas.transform);
@@ -44,7 +46,6 @@ public class MainMenuScene
 
         s.glory = SceneKit.Make<GloryReflector>("GloryReflector", canvas.transform);
         s.glory.Set("advisor", s.advisor).Fill();
-        s.glory.Set("allTextOnCanvas", canvas.GetComponentsInChildren<Text>());
 
         Text campaignLabel = s.glory.Get<Text>("campaignButtonText");
         TextSizeAdjusterMainMenu campaignSize = campaignLabel.gameObject.AddComponent<TextSizeAdjusterMainMenu>().Set("myText", campaignLabel);
@@ -54,6 +55,7 @@ public class MainMenuScene
             .Set("textSizeAdjusterMainMenus", new[] { campaignSize });
 
         canvas.SetActive(true);
+        s.glory.Set("allTextOnCanvas", canvas.GetComponentsInChildren<Text>());
         return s;
     }
 }

@@ -71,10 +71,16 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Ends the run: every object is destroyed, time and scenes reset, PlayerPrefs reread from disk.</summary>
+        /// <summary>
+        /// Ends the run as a quit would: every object is destroyed, time and scenes reset, the
+        /// scripts' static fields return to their first values, PlayerPrefs are reread from disk.
+        /// </summary>
         public static void EndRun()
         {
             Engine.Reset();
+            Statics.Restore();
+            Screen.SetResolution(1920, 1080, true);
+            RenderSettings.skybox = null;
             Errors.Clear();
             QuitRequests = 0;
             PlayerPrefs.Reload();
