@@ -21,13 +21,13 @@ public static class KeptObjects
 
     /// <summary>
     /// Each clan's home domain on the campaign map, as (column, row), and its building: 0 castle,
-    /// 1 obelisk, 2 academy. Clans 0 and 8, sworn to Whitehills, hold castles in the land the
-    /// player starts with.
+    /// 1 obelisk, 2 academy, and the domain's name is the clan's. Clans 0 and 8, sworn to Whitehills,
+    /// hold castles in the land the player starts with. No domain stands on a secret province.
     /// </summary>
     static readonly (int col, int row, int building)[] domains =
     {
-        (11, 5, 0), (11, 8, 1), (6, 9, 2), (16, 10, 1), (3, 11, 2), (9, 13, 0), (16, 14, 1), (2, 17, 2),
-        (17, 5, 0), (8, 18, 1), (15, 19, 2), (3, 21, 0), (9, 22, 1), (15, 24, 2), (3, 26, 0), (9, 28, 1),
+        (10, 5, 0), (12, 8, 1), (6, 9, 2), (16, 10, 1), (3, 11, 2), (9, 13, 0), (16, 14, 1), (2, 17, 2),
+        (17, 5, 0), (7, 18, 1), (15, 19, 2), (3, 21, 0), (9, 22, 1), (14, 24, 2), (3, 26, 0), (9, 28, 1),
         (13, 29, 2), (5, 31, 0), (15, 33, 1), (6, 35, 2), (10, 39, 0), (5, 41, 1), (8, 43, 2)
     };
 
@@ -73,7 +73,7 @@ public static class KeptObjects
         {
             Vector2Int coor = new Vector2Int(domains[i].col, domains[i].row);
             clans.Add(new ClanDefinition { figureSetIndex = i, domenCoors = coor, bannerIndex = i < 5 ? i : i + 1 });
-            buildings.Add(new BuildingDefinition { coor = coor, hisIndex = 0, buildingIndex = domains[i].building, captureLimitLine = 400 + 100 * domains[i].building });
+            buildings.Add(new BuildingDefinition { coor = coor, hisIndex = i, buildingIndex = domains[i].building, captureLimitLine = 400 + 100 * domains[i].building });
         }
         clansRoot.AddComponent<ChessClansKeeper>()
             .Set("clanDefinitions", clans.ToArray())
