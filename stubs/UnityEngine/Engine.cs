@@ -113,6 +113,7 @@ namespace UnityEngine
             frameCount++;
             deltaTime = step * timeScale;
             time += deltaTime;
+            Input.BeginFrame();
 
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
@@ -326,6 +327,8 @@ namespace UnityEngine
             time = deltaTime = fixedAccumulated = 0;
             timeScale = 1;
             frameCount = activeScene = 0;
+            Input.EndFrame();
+            Input.BeginFrame();
             Input.EndFrame();
         }
 

@@ -28,12 +28,13 @@ namespace UnityEngine
         internal static void Press(KeyCode key) => pressed.Add(key);
 
         /// <summary>Keys pressed since the last frame are down during the frame that follows.</summary>
-        internal static void EndFrame()
+        internal static void BeginFrame()
         {
-            down.Clear();
             down.UnionWith(pressed);
             pressed.Clear();
         }
+
+        internal static void EndFrame() => down.Clear();
     }
 
     public class Application
