@@ -488,7 +488,7 @@ public class ReflectorBuilding : MonoBehaviour, IPlayerPanelReflector, IFontChan
         blackWastelandsText.text = bW.ToString() ?? "";
         whiteWastelandsText.text = wW.ToString() ?? "";
         campaignProgressText.text = ConstantRepository.GetTextConstantMap(31);
-        heightsNameText.text = ConstantRepository.GetTextConstantMap(26);
+        heightsNameText.text = ConstantRepository.GetTextConstantMap(29);
         wastelandsNameText.text = ConstantRepository.GetTextConstantMap(30);
         whiteTitleText.text = ConstantRepository.GetTextConstantMap(8);
         blackTitleText.text = ConstantRepository.GetTextConstantMap(9);        
