@@ -119,7 +119,7 @@ public class ShopController : MonoBehaviour
         Store.AVAILABLE_GP -= price;
         Store.FIGURE_SET_INDEX = activeIndex;
         Store.instanse.SaveD();
-        AudioRepository.AgreedSound();
+        AudioRepository.PlaySound("BuySound");
         shopReflector.UpdatePlayerInfo();
         shopReflector.DysplayButtonText(0, "");
     }

@@ -262,6 +262,8 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
+        public AnimationCurve() { }
+
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         /// <summary>Linear between keys and held flat beyond the first and last.</summary>
