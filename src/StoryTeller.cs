@@ -696,7 +696,7 @@ public class StoryTeller : MonoBehaviour
         referenceText.text = clanDefinition.clanDescription + "\n\n" + ConstantRepository.GetTextConstantClanBanner(7) +
             ConstantRepository.GetTextConstantClanBanner(buildingDefinition.buildingIndex) + buildingDefinition.Name;
         basicImage.gameObject.SetActive(true);
-        basicImage.sprite = ChessClansKeeper.GetClanBanner(clanDefinition.bannerIndex);
+        basicImage.sprite = ChessClansKeeper.GetClanBanner(n);
         heraldicImage.gameObject.SetActive(true);
         heraldicImage.sprite = ChessClansKeeper.GetHeraldikBeast(n);
     }
