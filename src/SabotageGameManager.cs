@@ -50,7 +50,7 @@ public class SabotageGameManager : GameManager
     /// </summary>
     public override void GiveMoveToPlayer()
     {
-        
+        if (targetsController.COINS_ADDED) return;
             // The previous targets are cleared before the new list is built so that no stale
             // squares stay lit.
             tt.Clear();

@@ -42,8 +42,6 @@ public class StealthInvite : MonoBehaviour
     public void StartHunt()
     {
         Store.HUNT = false;
-        // The same mode number 9 goes to the observer and to the delayed start.
-        Observer.FixStart(9);
         secondaryMenu.DelayedStart(9);
     }
 
