@@ -12,7 +12,7 @@ public static class KeptObjects
     /// <summary>Every sound the scripts ask the bank for by name.</summary>
     public static readonly string[] SoundNames =
     {
-        "AbsorbPowerUp", "AccentChain", "BattleCry", "BodyDrop", "Bom", "ButtonClick", "BuySound", "Crossbow",
+        "AbsorbPowerUp", "AccentBoss", "AccentChain", "BattleCry", "BodyDrop", "Bom", "ButtonClick", "BuySound", "Crossbow",
         "DeactivateSupport", "DestroyBlack", "EarthShake", "EnchanterCast", "Explode", "FallInTrap", "GhostHeHe",
         "GhostPostulate", "Kill", "LastLine", "Laughter", "Lava", "LeaveMeFemale", "LeaveMeMale", "MoveHero",
         "MoveLine", "Oh", "No", "RespectBreak", "RocketLaunch", "SmashByBrick", "Summon", "TargetComplete",

@@ -89,7 +89,10 @@ public static class SceneKit
         {
             GameObject go = new GameObject(name);
             go.transform.SetParent(owner.transform, false);
-            return type == typeof(Transform) ? go.transform : go.AddComponent(type);
+            if (type == typeof(Transform)) return go.transform;
+            Component component = go.AddComponent(type);
+            if (component is Renderer renderer) renderer.sharedMaterial = new Material { name = name };
+            return component;
         }
         UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type, true);
         asset.name = name;

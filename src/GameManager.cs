@@ -251,12 +251,13 @@ public class GameManager : MonoBehaviour
 
 				if (Store.FIGURE_SET_INDEX == 16)  //если это глыбы, то они могут использоваться для переклассификации
 				{
-					// This replaces the whole increment table and drops Warlock, Hostage and
-					// Pillar. Only the decrement table keeps every key on this figure set.
+					// This replaces the whole increment table, so it lists every key of the first
+					// one: the warlock counts as a king, hostages and pillars as before.
 					filthIncremets = new Dictionary<Figure, int>
 				{
 					{ Figure.Pawn, 1 }, { Figure.Bishop, 1 }, { Figure.Knight, 1 }, { Figure.Qween, 1 },
-					{ Figure.Rook, 1 }, { Figure.King, 20 }, { Figure.Trappo, 15 }, { Figure.Barricade, 0}
+					{ Figure.Rook, 1 }, { Figure.King, 20 }, { Figure.Trappo, 15 }, { Figure.Barricade, 0}, { Figure.Warlock, 20 },
+					{ Figure.Hostage, 0 },{ Figure.Pillar, 30 }
 				};
 				}
 			}

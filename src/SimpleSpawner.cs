@@ -574,9 +574,9 @@ public class SimpleSpawner : MonoBehaviour
         {
             cachList[m, fieldLength - 1] = cages[m, 0];
             cachSList[m, fieldLength - 1] = cagesScrips[m, 0];
-            // The last row of figures takes eneList[m, 0], which already holds the old row 1
-            // entry, not the old row 0 figure that was just removed.
-            eneList[m, fieldLength - 1] = eneList[m, 0];
+            // The last row of figures takes the old row 0 figure that was just removed, as the
+            // cages above take the old row 0 tiles.
+            eneList[m, fieldLength - 1] = enemyFigures[m, 0];
         }
         cages = cachList;
         cagesScrips = cachSList;

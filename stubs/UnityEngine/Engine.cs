@@ -330,6 +330,7 @@ namespace UnityEngine
             Input.EndFrame();
             Input.BeginFrame();
             Input.EndFrame();
+            Input.mousePosition = Vector3.zero;
         }
 
         // ---------- Instantiate ----------

@@ -1,0 +1,678 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scene 1, the battle (the Storm on level 0, the campaign levels otherwise), as its scene file
+/// builds it: the main camera with the curtains and the menu that loads the next scene, the canvas
+/// with the HUD, the Tome (bandolier), cards, hints, combo and summary, the deck that carries the
+/// board's scripts with the hero under it, the carrier of the battle controllers, and the spawner's
+/// helpers. Prefabs are assets (Host.Asset). Start() sets up a new run (kept objects and the level
+/// the menus would set) and builds the scene; Build() builds only the scene, as a scene load does.
+/// </summary>
+public class BattleScene
+{
+    public Camera camera;
+    public MainMenu menu;
+    public Animator curtains;
+    public GameObject canvas, deck, hero, controllers, endGameBlock, blessingMenu, settingsMenu;
+    public GameObject[] endGameButtons;
+
+    // The deck.
+    public CampaignRepository campaign;
+    public EnemyRepository enemies;
+    public SimpleSpawner spawner;
+    public GameManager manager;
+    public Searching searching;
+    public EnemyAtack enemyAtack;
+    public Filth filth;
+    public TargetsController targets;
+    public Reflector reflector;
+    public VitalityImageAnim vitality;
+    public ParticleController particles;
+    public CameraMoverSimple cameraMover;
+    public FigureBattleIndicator figureIndicator;
+    public BlessingController blessing;
+    public SettingsMenuSturm settings;
+
+    // The hero.
+    public Player player;
+    public PlayerHunter hunter;
+    public PlayerWeapon weapon;
+    public PlayersLook looks;
+
+    // The controllers carrier.
+    public TrapsEffectController trapEffects;
+    public RageController rage;
+    public ColumnFactory columns;
+    public VampirismController vampirism;
+    public Absorber absorber;
+    public BossSpamer bossSpamer;
+    public GameObject curseSword, ballLightning;
+
+    // The spawner's helpers, in the order of the spawner's arrays.
+    public FigureWakeer[] wakeers;
+    public SpecialFigureController[] specials;
+    public SpawnerAssistant[] spawnerAssistants;
+    public TrapSpawnerAssistant[] trapAssistants;
+    public FigureSpamerAssistant[] figureAssistants;
+    public BlessingController[] otherBlessings;
+
+    // The HUD.
+    public Bandolier bandolier;
+    public CardController cards;
+    public SturmWeaponHint weaponHint;
+    public WeaponButtons[] weaponButtons;
+    public ResourceHint[] resourceHints;
+    public ComboController combo;
+    public FigureHintNamer hintNamer;
+    public AnimatedTextSimple animatedText;
+    public SpellboundController spellbound;
+
+    // Prefabs.
+    public GameObject enemyPrefab, bonusPrefab, postulatePrefab, tankPrefab;
+    public GameObject[] trapPrefabs, barricadePrefabs;
+
+    bool retreat;
+
+    /// <summary>
+    /// A new run that enters the battle as the menus leave it: the kept objects of scene 0 (when
+    /// none are alive), then the level, danger, deadline and mode that the intro, the map or the
+    /// main menu set, then scene 1.
+    /// </summary>
+    public static BattleScene Start(int level = 0, int enemyLevel = 2, int deadline = 10000, bool ease = false)
+    {
+        if (Store.instanse == null) KeptObjects.Build();
+        Store.CURRENT_LEVEL = level;
+        Store.ENEMY_LEVEL = enemyLevel;
+        Store.DEADLINE = deadline;
+        Store.EASE_GAME = ease;
+        Store.RETREAT = false;
+        Host.StartScene(1);
+        return Build();
+    }
+
+    /// <summary>
+    /// A new run that enters the retreat (scene 4) as MainMenu.StartGame leaves it: level 1, easy,
+    /// deadline 150, RETREAT set. The retreat is this scene with the retreat's spawner, goals and
+    /// texts on the deck.
+    /// </summary>
+    public static BattleScene StartRetreat()
+    {
+        if (Store.instanse == null) KeptObjects.Build();
+        Store.CURRENT_LEVEL = 1;
+        Store.RETREAT = true;
+        Store.EASE_GAME = true;
+        Store.DEADLINE = 150;
+        Host.StartScene(4);
+        return Build(retreat: true);
+    }
+
+    /// <summary>Scene 1's objects (or scene 4's), reading the run's state from Store as the scripts do.</summary>
+    public static BattleScene Build(bool retreat = false)
+    {
+        BattleScene s = new BattleScene { retreat = retreat };
+        s.camera = KeptObjects.MainCamera();
+        s.camera.gameObject.SetActive(false);
+        s.canvas = new GameObject("Canvas");
+        s.canvas.SetActive(false);
+        s.deck = new GameObject("Deck");
+        s.deck.SetActive(false);
+        s.controllers = new GameObject("Controllers");
+        s.controllers.SetActive(false);
+        GameObject helpers = new GameObject("SpawnerHelpers");
+        helpers.SetActive(false);
+
+        s.BuildPrefabs(out Prefabs p);
+        s.BuildCanvas(p);
+        s.BuildDeck(p);
+        s.BuildHero(p);
+        s.BuildControllers(p);
+        s.BuildHelpers(p, helpers.transform);
+        s.WireCanvas();
+
+        s.camera.gameObject.SetActive(true);
+        s.canvas.SetActive(true);
+        s.controllers.SetActive(true);
+        helpers.SetActive(true);
+        s.deck.SetActive(true);
+        return s;
+    }
+
+    // ---------- prefabs ----------
+
+    class Prefabs
+    {
+        public GameObject[] cages, figureSets, floatingScores, ps, fireballs, pillars, indicators, symbols;
+        public GameObject hostage, fallingCage, endTurn, fractured, trapEffect, flithText, card, rocket, boss,
+            foundation, brick, columnPillar, whiteTower, meteor, oHaraGrenade, transmuteIndicator, teleport, thiefAura,
+            ghost, key, chest, mill, barrel, button, wheel, bolt;
+    }
+
+    static GameObject Prefab(string name, string tag, Action<GameObject> build) => Host.Asset(name, go =>
+    {
+        if (tag != null) go.tag = tag;
+        go.AddComponent<Collider>();
+        build?.Invoke(go);
+    });
+
+    /// <summary>Inactive child models with an Animator, one per piece (bishop, knight, rook, king, queen, pawn).</summary>
+    static GameObject[] Models(GameObject owner, int count = 6)
+    {
+        GameObject[] models = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            models[i] = new GameObject("Model" + i);
+            models[i].transform.SetParent(owner.transform, false);
+            models[i].AddComponent<Animator>();
+            models[i].SetActive(false);
+        }
+        return models;
+    }
+
+    /// <summary>A bonus-like prefab: the letter on the root, the spinning cube as the child "Cube".</summary>
+    static GameObject PowerUpPrefab<T>(string name, string tag, int arrays = 4) where T : PowerUp => Prefab(name, tag, go =>
+    {
+        go.AddComponent<TextMesh>();
+        new GameObject("Cube").transform.SetParent(go.transform, false);
+        go.transform.Find("Cube").gameObject.AddComponent<MeshRenderer>().material = new Material();
+        go.AddComponent<T>().Fill(arrays);
+    });
+
+    static GameObject EnemyPrefab<T>(string name, string tag, Action<GameObject, T> build = null) where T : EnemyFigure => Prefab(name, tag, go =>
+    {
+        T figure = go.AddComponent<T>();
+        build?.Invoke(go, figure);
+        figure.Fill(2);
+        figure.Get<GameObject>("bishopFracured").SetActive(false);
+    });
+
+    void BuildPrefabs(out Prefabs p)
+    {
+        p = new Prefabs();
+        p.cages = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            int color = i;
+            p.cages[i] = Prefab("Cage" + i, "Cage", go =>
+            {
+                go.AddComponent<MeshRenderer>();
+                go.AddComponent<OutlineCage>();
+                foreach (GameObject flame in go.AddComponent<Effector>().Fill().Get<GameObject[]>("addituonalEffects")) flame.SetActive(false);
+                go.AddComponent<Cage>().Set("meshRenderer", go.GetComponent<MeshRenderer>()).Set("colorPrefabIndex", color).Fill();
+            });
+        }
+        // One prefab per figure set (SetsVault), each with its six piece models.
+        p.figureSets = new GameObject[23];
+        for (int i = 0; i < p.figureSets.Length; i++)
+            p.figureSets[i] = EnemyPrefab<EnemyFigure>("FigureSet" + i, "Enemy", (go, f) => go.AddComponent<EnemyLookOneSet>().Set("figures", Models(go)));
+        enemyPrefab = p.figureSets[0];
+        p.hostage = EnemyPrefab<Hostage>("Hostage", "Hostage", (go, f) => f.Set("possibleLook", Models(go)));
+        barricadePrefabs = new GameObject[7];
+        for (int i = 0; i < barricadePrefabs.Length; i++)
+            barricadePrefabs[i] = EnemyPrefab<Obstacle>("Barricade" + i, "Enemy");
+        p.boss = EnemyPrefab<Warlock>("Warlock", "Enemy", (go, f) => Models(go, 1)[0].SetActive(true));
+        p.pillars = new GameObject[4];
+        for (int i = 0; i < p.pillars.Length; i++)
+        {
+            PillarType type = (PillarType)i;
+            p.pillars[i] = EnemyPrefab<Sanctuary>("Pillar" + type, "Enemy", (go, f) =>
+            {
+                GameObject auraGo = new GameObject("Aura");
+                auraGo.transform.SetParent(go.transform, false);
+                auraGo.tag = "Sanctuary";
+                Collider auraCollider = auraGo.AddComponent<Collider>();
+                f.Set("blessingAura", auraGo.AddComponent<BlessingAura>().Set("pillarType", type).Set("myCollider", auraCollider).Fill());
+            });
+        }
+
+        // Traps in TrapType order: corruption, poison (energy), spikes.
+        string[] trapTags = { "TrapFlith", "TrapEnergy", "TrapSpike" };
+        trapPrefabs = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            TrapType type = (TrapType)i;
+            trapPrefabs[i] = Prefab("Trap" + type, trapTags[i], go => go.AddComponent<TrapEffectManager>().Set("type", type));
+        }
+        p.trapEffect = Host.Asset("TrapEffect", go => go.AddComponent<TrapParticleController>().Fill(3));
+        bonusPrefab = PowerUpPrefab<PowerUp>("Bonus", "PowerUp");
+        postulatePrefab = Prefab("Postulate", "Postulate", go => go.AddComponent<PostulateRotation>().Fill(2));
+        p.ghost = PowerUpPrefab<PowerUpGhostFigure>("Ghost", "Ghost", 4);
+        p.key = PowerUpPrefab<PowerUpKey>("Key", "Key");
+        p.chest = PowerUpPrefab<PowerUpChest>("Chest", "Chest");
+        p.button = PowerUpPrefab<PowerUpButton>("Button", "Button");
+        p.barrel = EnemyPrefab<Barrel_Obstacle>("Barrel", "Enemy");
+        p.mill = Prefab("Mill", "SpearMill", go => go.AddComponent<MillRotation>().Fill(2));
+        p.wheel = Prefab("BoltWheel", null, go => go.AddComponent<BoltWheelTrap>().Fill(2));
+        p.bolt = Prefab("Bolt", "Projectile", go => go.AddComponent<TrapBolt>());
+
+        p.fallingCage = Host.Asset("FallingCage", go => go.AddComponent<FallingCage>().Fill(2));
+        p.endTurn = Host.Asset("EndTurnEffect", go => go.AddComponent<DeactivateEmitter>().Fill(2));
+        p.ps = new GameObject[2];
+        for (int i = 0; i < p.ps.Length; i++) p.ps[i] = Host.Asset("Explosion" + i);
+        p.fractured = Host.Asset("Fractured", go => go.AddComponent<ExplosionFactory>().Fill(2));
+        tankPrefab = Host.Asset("Enchanter", go => { go.AddComponent<Animator>(); go.AddComponent<EnchanterTimer>(); });
+        p.fireballs = new GameObject[2];
+        for (int i = 0; i < p.fireballs.Length; i++)
+            p.fireballs[i] = Prefab("Fireball" + i, i == 0 ? "PunisherProjectileHealth" : "PunisherProjectileCorruption", go => go.AddComponent<EnchanterFireball>().Fill());
+
+        p.flithText = Host.Asset("FlithText", go =>
+        {
+            RectTransform rect = go.AddComponent<RectTransform>();
+            go.AddComponent<FlithText>().Set("rectTransform", rect).Set("hisTmpText", go.AddComponent<TMP_Text>());
+        });
+        p.floatingScores = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+            p.floatingScores[i] = Host.Asset("FloatingScore" + i, go =>
+            {
+                go.AddComponent<RectTransform>();
+                go.AddComponent<TMP_Text>();
+                go.AddComponent<FloatingScore>();
+            });
+        p.symbols = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+            p.symbols[i] = Host.Asset("Symbol" + i, go =>
+            {
+                go.AddComponent<RectTransform>();
+                go.AddComponent<TMP_Text>();
+                go.AddComponent<SymbolAnimated>();
+            });
+        p.card = Host.Asset("Card", go => { go.AddComponent<RectTransform>(); go.AddComponent<CardRoatation>().Fill(2); });
+
+        p.rocket = Prefab("Rocket", "Projectile", go => go.AddComponent<Rocket>());
+        p.foundation = Host.Asset("ColumnFoundation", go => go.AddComponent<ColumnBase>());
+        p.brick = Prefab("Brick", null, go =>
+        {
+            go.AddComponent<Rigidbody>();
+            go.AddComponent<MeshRenderer>().material = new Material();
+            go.AddComponent<Brick>();
+        });
+        p.columnPillar = Host.Asset("ColumnPillar");
+        p.whiteTower = Prefab("WhiteTower", "Projectile", null);
+        p.meteor = Prefab("Meteor", "Projectile", go => go.AddComponent<Meteor>());
+        p.oHaraGrenade = Host.Asset("OHaraGrenade", go => go.AddComponent<OHaraGrenade>());
+        p.transmuteIndicator = Host.Asset("TransmuteIndicator", go => go.AddComponent<TransmuteIndicator>());
+        p.teleport = Host.Asset("TeleportParticle");
+        p.thiefAura = Prefab("ThiefAura", "Thief", go => go.AddComponent<ThiefSensor>());
+        p.indicators = new GameObject[5];
+        for (int i = 0; i < p.indicators.Length; i++) p.indicators[i] = Host.Asset("SpecialIndicator" + i);
+    }
+
+    // ---------- canvas ----------
+
+    T UI<T>(string name) where T : Component => SceneKit.Make<T>(name, canvas.transform);
+
+    GameObject UI(string name, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(canvas.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+
+    FlithTextSpamer TextSpamer(string name, Prefabs p) =>
+        UI<FlithTextSpamer>(name).Set("prefabFlithText", p.flithText).Set("flithTextAnchor", canvas.transform);
+
+    FlithTextSpamer filthTexts, gloryTexts, specialTexts, comboTexts, secretTexts, hostageTexts;
+
+    void BuildCanvas(Prefabs p)
+    {
+        curtains = UI<Animator>("Curtains");
+        menu = camera.gameObject.AddComponent<MainMenu>().Set("curtains", curtains.gameObject)
+            .Set("textSizeAdjusterMainMenus", new TextSizeAdjusterMainMenu[0]);
+
+        filthTexts = TextSpamer("FilthTexts", p);
+        gloryTexts = TextSpamer("GloryTexts", p);
+        specialTexts = TextSpamer("SpecialTexts", p);
+        comboTexts = TextSpamer("ComboTexts", p);
+        secretTexts = TextSpamer("SecretTexts", p);
+        hostageTexts = TextSpamer("HostageTexts", p);
+
+        animatedText = UI<AnimatedTextSimple>("AnimatedText").Set("prefabSymbol", p.symbols).Set("transformCanvas", canvas.transform);
+
+        endGameBlock = UI("EndGameBlock", false);
+        endGameButtons = new GameObject[5];
+        for (int i = 0; i < endGameButtons.Length; i++)
+        {
+            endGameButtons[i] = new GameObject("EndGameButton" + i);
+            endGameButtons[i].transform.SetParent(endGameBlock.transform, false);
+            endGameButtons[i].SetActive(false);
+        }
+
+        // The Tome: the bandolier with its cards and the purify charge on one object.
+        GameObject tome = UI("Tome");
+        tome.AddComponent<RectTransform>();
+        cards = tome.AddComponent<CardController>();
+        WeaponType[] cardTypes = (WeaponType[])Enum.GetValues(typeof(WeaponType));
+        cards.Set("cardPrefab", p.card).Set("canvasTransform", canvas.transform).Set("weaponTypes", cardTypes)
+            .Set("animatedTextSimple", animatedText).Fill(cardTypes.Length);
+        tome.AddComponent<PurifyController>().Fill();
+        bandolier = tome.AddComponent<Bandolier>();
+        bandolier.Fill(6);
+
+        weaponHint = UI<SturmWeaponHint>("WeaponHint");
+        weaponHint.Set("bandolier", bandolier).Fill();
+        weaponHint.Get<GameObject>("floatingBonus").AddComponent<RectTransform>();
+        weaponHint.Get<GameObject>("floatingBonus").SetActive(false);
+
+        combo = UI<ComboController>("Combo");
+        ComboIndicator[] comboIndicators = new ComboIndicator[5];
+        for (int i = 0; i < comboIndicators.Length; i++)
+        {
+            comboIndicators[i] = SceneKit.Make<ComboIndicator>("ComboIndicator" + i, combo).Fill(2);
+            comboIndicators[i].gameObject.AddComponent<Image>();
+        }
+        combo.Set("comboIndicators", comboIndicators).Set("flithTextSpamer", comboTexts).Set("cardController", cards).Fill();
+
+        blessingMenu = UI("BlessingMenu", false);
+        settingsMenu = UI("SettingsMenu", false);
+    }
+
+    // ---------- the deck ----------
+
+    void BuildDeck(Prefabs p)
+    {
+        campaign = deck.AddComponent<CampaignRepository>();
+        enemies = deck.AddComponent<EnemyRepository>();
+        deck.AddComponent<ObstacleRepository>().Set("barricadePrefabs", barricadePrefabs);
+        deck.AddComponent<SetsVault>().Set("prefabsFigureSets", p.figureSets);
+        deck.AddComponent<Utils>();
+        spawner = retreat ? deck.AddComponent<SimpleSpawnerRetreat>() : deck.AddComponent<SimpleSpawner>();
+        manager = deck.AddComponent<GameManager>();
+        searching = deck.AddComponent<Searching>();
+        enemyAtack = deck.AddComponent<EnemyAtack>();
+        filth = deck.AddComponent<Filth>();
+        targets = retreat ? deck.AddComponent<TargetsControllerRetreat>() : deck.AddComponent<TargetsController>();
+        reflector = retreat ? deck.AddComponent<ReflectorRetreat>() : deck.AddComponent<Reflector>();
+        vitality = deck.AddComponent<VitalityImageAnim>();
+        particles = deck.AddComponent<ParticleController>();
+        deck.AddComponent<FallingCageController>().Set("fallingCagePrefab", p.fallingCage).Fill();
+        deck.AddComponent<OutlineController>();
+        cameraMover = deck.AddComponent<CameraMoverSimple>();
+        figureIndicator = deck.AddComponent<FigureBattleIndicator>();
+        blessing = deck.AddComponent<BlessingController>();
+        deck.AddComponent<BlessingReflector>();
+        settings = deck.AddComponent<SettingsMenuSturm>();
+        deck.AddComponent<ImplicationsForAnimation>();
+
+        spawner.Set("cagesPrefab", p.cages).Set("prefabHostage", p.hostage);
+        manager.Set("prefabTank", tankPrefab).Set("prefabEnchanterProjectiles", p.fireballs).Set("flithTextSpamer", filthTexts);
+        targets.Set("flithTextSpamer", gloryTexts).Set("endGameBlock", endGameBlock);
+        reflector.Set("endGameButtons", endGameButtons).Set("animatedTextSimple", animatedText).Fill(5);
+        reflector.Get<Animator>("revilationsAnimator").enabled = false;
+        vitality.Fill(5);
+        particles.Set("prefabEndTurn", p.endTurn).Set("ps", p.ps).Fill(4);
+        cameraMover.Fill();
+        cameraMover.Get<GameObject>("heroCamera").SetActive(false);
+        cameraMover.Get<GameObject>("mainOverviewVC").SetActive(false);
+
+        GameObject indicator = UI("FigureIndicator", false);
+        hintNamer = indicator.AddComponent<FigureHintNamer>().Fill();
+        GameObject[] icons = new GameObject[9];
+        for (int i = 0; i < icons.Length; i++)
+        {
+            icons[i] = new GameObject("FigureIcon" + i);
+            icons[i].transform.SetParent(indicator.transform, false);
+            icons[i].SetActive(false);
+        }
+        figureIndicator.Set("figureIcons", icons).Set("indicator", indicator);
+
+        GameObject bar = UI("FilthBar");
+        PlayerColor head = bar.AddComponent<PlayerColor>().Fill(2);
+        foreach (Renderer r in head.Get<Renderer[]>("renderers")) r.material = new Material();
+        filth.Set("playerColor", head).Fill();
+        blessing.Set("pillarPrefabs", p.pillars).Set("bandolier", bandolier).Fill();
+        blessing.Set("currentBlessingIndicator", UI<BlessingInterface>("CurrentBlessing").Set("sturmWeaponHint", weaponHint).Fill());
+        BlessingIcon[] blessingIcons = new BlessingIcon[3];
+        for (int i = 0; i < 3; i++) blessingIcons[i] = SceneKit.Make<BlessingIcon>("BlessingIcon" + i, blessingMenu.transform).Fill(2);
+        deck.GetComponent<BlessingReflector>().Set("blessingIcons", blessingIcons);
+        settings.Set("blessingMenu", blessingMenu).Set("settingsMenu", settingsMenu).Set("animCurtains", curtains).Fill();
+    }
+
+    void BuildHero(Prefabs p)
+    {
+        hero = new GameObject("Player");
+        hero.tag = "Player";
+        hero.transform.SetParent(deck.transform, false);
+        hero.transform.position = new Vector3(-3 + 2 * 1.1f, 1.6f, 0);
+        hero.AddComponent<Collider>();
+        looks = hero.AddComponent<PlayersLook>();
+        foreach (string set in new[] { "0_classic", "1_classic", "01", "02", "03", "04", "05", "06", "07", "08", "09", "10", "11", "12", "13", "14", "15", "16", "17", "2_classic", "3_classic", "4_classic", "5_classic" })
+            looks.Set("figures_" + set, Models(hero));
+        looks.Set("previousFigureLook", looks.Get<GameObject[]>("figures_0_classic")[0]);
+        player = hero.AddComponent<Player>();
+        hunter = hero.AddComponent<PlayerHunter>();
+        weapon = hero.AddComponent<PlayerWeapon>();
+        EffectorEndGame endEffects = hero.AddComponent<EffectorEndGame>().Fill(2);
+        foreach (string effects in new[] { "additionalEffectsDefeat", "additionalEffectsWin" })
+            foreach (GameObject effect in endEffects.Get<GameObject[]>(effects)) effect.SetActive(false);
+
+        GameObject cardSource = UI("CardSource");
+        Transform[] transit = { UI("TransitPoint0").transform, UI("TransitPoint1").transform };
+        player.Set("deck", deck).Set("controllersCarrier", controllers).Fill();
+        foreach (string shown in new[] { "trailParticle", "grenadeIndicator", "respectIndicator" }) player.Get<GameObject>(shown).SetActive(false);
+        hunter.Set("flithTextSpamer", gloryTexts).Set("prefabFloatingScores", p.floatingScores).Set("deck", deck)
+            .Set("canvas", canvas.transform).Set("bandolier", bandolier).Set("spawnCardSourceTransfom", cardSource.transform)
+            .Set("transitPointsTransform", transit).Set("controllersCarrier", controllers);
+        weapon.Set("prefabRocket", p.rocket).Set("bandolier", bandolier).Set("spawnCardSourceTransfom", cardSource.transform)
+            .Set("deckGO", deck).Set("controllersCarrier", controllers).Set("anchor", controllers.transform)
+            .Set("grenadeIndicator", player.Get<GameObject>("grenadeIndicator")).Set("respectIndicator", player.Get<GameObject>("respectIndicator"));
+        combo.Set("spawnCardSourceTransfom", cardSource.transform);
+        bandolier.Set("playerHunter", hunter).Set("vitalityImageAnim", vitality);
+    }
+
+    // ---------- the controllers carrier ----------
+
+    T Controller<T>() where T : Component => controllers.AddComponent<T>();
+
+    void BuildControllers(Prefabs p)
+    {
+        trapEffects = Controller<TrapsEffectController>().Set("prefabTrapEffect", p.trapEffect).Set("playerTransform", hero.transform);
+        rage = Controller<RageController>();
+        rage.Set("indicator", Child(controllers, "RageIndicator", false)).Set("rage_PP_Carrier", Vignette("RageVignette"));
+        columns = Controller<ColumnFactory>().Set("foundationCubePrefab", p.foundation).Set("cubePrefab", p.brick)
+            .Set("pillarPrefab", p.columnPillar).Set("anchorColumns", controllers.transform).Set("deckGo", deck).Fill();
+        vampirism = Controller<VampirismController>();
+        vampirism.Set("vObj", Child(controllers, "VampirismIndicator", false)).Set("vampirism_PP_Carrier", Vignette("VampirismVignette")).Fill();
+        Controller<RespectExplode>().Set("simpleSpawner", spawner);
+        GrenadeExplode grenade = Controller<GrenadeExplode>();
+        GrenadeExplode wideGrenade = Controller<GrenadeExplodeWide>();
+        absorber = Controller<Absorber>().Set("bandolier", bandolier).Set("deckGo", deck).Set("playerHunter", hunter)
+            .Set("spawnCardSourceTransfom", hunter.Get<Transform>("spawnCardSourceTransfom"));
+        bossSpamer = Controller<BossSpamer>().Set("prefabBoss", p.boss).Set("animatedTextSimple", animatedText).Fill(4);
+        foreach (GameObject blockator in bossSpamer.Get<GameObject[]>("blockators")) blockator.SetActive(false);
+        Controller<PsychoAttack>();
+        Controller<PsychicAttackController>().Set("gameManager", manager);
+        Controller<EntrapmentController>().Set("prefabBonus", bonusPrefab);
+        Controller<SupportSpawner>().Set("whiteTowerPrefab", p.whiteTower).Set("anchor", controllers.transform).Set("deckGo", deck);
+        ShiftController shift = Controller<ShiftController>().Set("playerObj", hero).Set("deckGo", deck);
+        shift.Set("shiftLeftButton", UI("ShiftLeft", false)).Set("shiftRightButton", UI("ShiftRight", false)).Fill();
+        shift.Get<GameObject>("shiftLeftButton").AddComponent<RectTransform>();
+        shift.Get<GameObject>("shiftRightButton").AddComponent<RectTransform>();
+        Controller<TeleportController>().Set("teleportParticleprefab", p.teleport).Set("simpleSpawner", spawner).Set("playerGO", hero);
+        Controller<TransmuteController>().Set("deckGo", deck).Set("prefabTraps", trapPrefabs).Set("prefabSpikeTrap", trapPrefabs[2])
+            .Set("indicatorPrefab", p.transmuteIndicator).Set("anchor", controllers.transform);
+        Controller<TauntController>().Set("deckGo", deck);
+        Controller<LavaController>().Set("simpleSpawner", spawner);
+        Controller<MeteorStorm>().Set("prefabMetheor", p.meteor).Set("deckGo", deck).Set("anchor", controllers.transform);
+        Controller<MosesController>().Set("deckGo", deck).Fill();
+        Controller<PrivateOHara>().Set("playerTransform", hero.transform).Set("deckGo", deck)
+            .Set("grenadeExplodes", new[] { grenade, wideGrenade }).Set("prefabGrenade", p.oHaraGrenade);
+        player.Set("grenadeExplodes", new[] { grenade, wideGrenade });
+
+        RaysController rays = Controller<RaysController>();
+        GameObject raysCarrier = Child(controllers, "RaysCarrier", false);
+        RayRotation[] rayRotations = { Child(raysCarrier, "Ray0").AddComponent<RayRotation>(), Child(raysCarrier, "Ray1").AddComponent<RayRotation>() };
+        RayOfHopeSphere[] spheres = new RayOfHopeSphere[2];
+        for (int i = 0; i < 2; i++)
+            spheres[i] = Child(controllers, "RaySphere" + i, false).AddComponent<RayOfHopeSphere>().Set("absorber", absorber)
+                .Set("nativeCarrier", rayRotations[i].transform).Fill();
+        GameObject launchRay = UI("LaunchRay", false);
+        launchRay.AddComponent<RectTransform>();
+        launchRay.AddComponent<RayButton>().Set("raysController", rays);
+        rays.Set("raysCarrier", raysCarrier).Set("LaunchRayButton", launchRay).Set("rayRotations", rayRotations)
+            .Set("rayOfHopeSpheres", spheres).Set("gameManager", manager).Set("playerTransform", hero.transform);
+
+        // Whole objects that a spell switches on: the curse sword and the ball lightning.
+        curseSword = Child(controllers, "CurseSword", false);
+        curseSword.AddComponent<CurseSword>().Fill();
+        manager.Set("curseSwordObj", curseSword).Set("playerGO", hero).Set("controllersCarrier", controllers)
+            .Set("anchorForEnchanterProjectile", controllers.transform);
+        manager.Set("goTank", Child(controllers, "FakeEnchanter", false));
+        ballLightning = Child(controllers, "BallLightning", false);
+        GameObject ball = Child(ballLightning, "Ball", false);
+        ball.AddComponent<AudioSource>();
+        ball.AddComponent<Collider>();
+        BallLightningController ballController = ballLightning.AddComponent<BallLightningController>()
+            .Set("ball", ball).Set("invisbleWalls", Child(ballLightning, "InvisibleWalls", false)).Set("gameManager", manager);
+        ball.AddComponent<BallLightning>().Set("absorber", absorber).Set("ballLightningController", ballController).Fill();
+        weapon.Set("ballLightning", ballLightning).Set("purifyGo", Child(controllers, "Purify", false));
+
+        enemyAtack.Set("controllerCarrier", controllers);
+        spawner.Set("playerGo", hero).Set("controllersCarrier", controllers)
+            .Set("fractureRepository", SceneKit.Make<FractureRepository>("FractureRepository").Set("prefabFracturedElephant", p.fractured));
+        blessing.Set("playerGo", hero).Set("columnFactory", columns);
+
+        spellbound = UI<SpellboundController>("Spellbound");
+        FigureBattleIndicatorSpellBound spellboundIndicator = UI<FigureBattleIndicatorSpellBound>("SpellboundFigureIndicator")
+            .Set("spellboundController", spellbound).Set("figureIcons", figureIndicator.Get<GameObject[]>("figureIcons"))
+            .Set("indicator", figureIndicator.Get<GameObject>("indicator"));
+        spellbound.Set("playerHunter", hunter).Set("gameManager", manager).Set("figureBattleIndicator", spellboundIndicator)
+            .Set("spellBoundsIndicator", UI("SpellboundPips", false)).Fill(5);
+    }
+
+    /// <summary>A post-processing volume that slides in while rage or vampirism lasts.</summary>
+    GameObject Vignette(string name)
+    {
+        GameObject go = Child(controllers, name);
+        go.AddComponent<VolumeMover>().Fill();
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+
+    // ---------- the spawner's helpers ----------
+
+    void BuildHelpers(Prefabs p, Transform root)
+    {
+        T Helper<T>(string name) where T : Component => SceneKit.Make<T>(name, root);
+
+        wakeers = new FigureWakeer[] { Helper<FigureWakeer>("Wakeer"), Helper<EmptyFigureWakeer>("PsychoWakeer") };
+        foreach (FigureWakeer w in wakeers) w.Set("simpleSpawner", spawner);
+
+        SpecialFigureController special = Helper<SpecialFigureController>("Specialist");
+        special.gameObject.AddComponent<Bifurcation>();
+        specials = new SpecialFigureController[] { Helper<SpecialFigureControllerFake>("NoSpecialist"), special };
+        foreach (SpecialFigureController sc in specials)
+            sc.Set("absorber", absorber).Set("prefabBonus", bonusPrefab).Set("flithTextSpamer", specialTexts)
+                .Set("prefabIndicators", p.indicators).Set("prefabThiefAura", p.thiefAura);
+
+        spawnerAssistants = new SpawnerAssistant[] { Helper<SpawnerAssistant>("BonusAssistant"), Helper<SpawnerAssistantRetreat>("RetreatBonusAssistant"), Helper<SpawnerAssistantSecret>("CachesAssistant") };
+        foreach (SpawnerAssistant a in spawnerAssistants) a.Set("prefabBonus", bonusPrefab).Set("prefabPostulate", postulatePrefab);
+        spawnerAssistants[2].Set("ghostFigurePrefab", p.ghost).Set("keyPrefab", p.key).Set("chestPrefab", p.chest)
+            .Set("flithTextSpamer", secretTexts).Set("absorber", absorber).Set("keyCarrier", UI("KeyCarrier", false)).Fill(3);
+
+        trapAssistants = new TrapSpawnerAssistant[] { Helper<TrapSpawnerAssistant>("TrapAssistant"), Helper<TrapSpawnerAssistantRetreat>("RetreatTrapAssistant"), Helper<TrapSpawnerAssistantObstacle>("ObstaclesAssistant") };
+        foreach (TrapSpawnerAssistant a in trapAssistants) a.Set("prefabTraps", trapPrefabs);
+        trapAssistants[2].Set("prefabMillingDisk", p.mill).Set("prefabBarrelObtacle", p.barrel).Set("prefabButton", p.button)
+            .Set("grenadeExplodes", player.Get<GrenadeExplode[]>("grenadeExplodes"));
+        trapAssistants[2].gameObject.AddComponent<TrapBoltSpamer>().Set("prefabWheelTrap", p.wheel).Set("prefabTrapBolt", p.bolt)
+            .Set("anchorStatic", root);
+
+        figureAssistants = new FigureSpamerAssistant[] { Helper<FigureSpamerAssistant>("FigureAssistant"), Helper<FigureSpawnerAssistantHostage>("HostagesAssistant") };
+        figureAssistants[1].Set("flithTextSpamer", hostageTexts);
+
+        otherBlessings = new BlessingController[] { Helper<BlessingControllerNoBlessing>("NoBlessing"), Helper<FakeBlessingController>("FakeBlessing") };
+        foreach (BlessingController b in otherBlessings)
+            b.Set("playerGo", hero).Set("pillarPrefabs", p.pillars).Set("bandolier", bandolier).Set("columnFactory", columns)
+                .Set("currentBlessingIndicator", blessing.Get<BlessingInterface>("currentBlessingIndicator"));
+
+        spawner.Set("figureWakeers", wakeers).Set("specialFigureControllers", specials).Set("spawnerAssistants", spawnerAssistants)
+            .Set("trapSpawnerAssistants", trapAssistants).Set("figureSpamerAssistants", figureAssistants)
+            .Set("alternativeBlessingControllers", otherBlessings);
+    }
+
+    // ---------- the hero's contacts ----------
+
+    readonly HashSet<Collider> touching = new HashSet<Collider>();
+
+    /// <summary>The hero's own spells fly on a layer that doesn't meet him.</summary>
+    static bool HeroSpell(Collider c) => c.GetComponent<Rocket>() || c.GetComponent<WhiteTower>() || c.GetComponent<Meteor>()
+        || c.GetComponent<BallLightning>() || c.GetComponent<RayOfHopeSphere>() || c.GetComponent<OHaraGrenade>();
+
+    /// <summary>
+    /// Runs frames for the given seconds and, after each, does what the engine's physics does for
+    /// the hero's trigger: an object on the deck or the controllers carrier that comes onto the
+    /// hero's cell (centres within half a cell across and in height, so not a hop passing over it)
+    /// gets OnTriggerEnter with the hero and the hero with it, once per contact, and OnTriggerExit
+    /// when they part. Cages and the hero's own spells don't meet him.
+    /// </summary>
+    public void Play(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += 0.02f)
+        {
+            Host.Frame();
+            Contacts();
+        }
+    }
+
+    void Contacts()
+    {
+        Collider own = hero.GetComponent<Collider>();
+        Vector3 h = hero.transform.position;
+        HashSet<Collider> now = new HashSet<Collider>();
+        List<Collider> colliders = new List<Collider>(deck.GetComponentsInChildren<Collider>());
+        colliders.AddRange(controllers.GetComponentsInChildren<Collider>());
+        foreach (Collider c in colliders)
+        {
+            if (c == own || !c.enabled || c.CompareTag("Cage") || HeroSpell(c)) continue;
+            Vector3 d = c.transform.position - h;
+            if (Math.Abs(d.x) < 0.5f && Math.Abs(d.z) < 0.5f && Math.Abs(d.y) < 0.5f) now.Add(c);
+        }
+        foreach (Collider c in now)
+        {
+            if (!touching.Add(c)) continue;
+            Host.Send(hero, "OnTriggerEnter", c.gameObject);
+            if (c) Host.Send(c.gameObject, "OnTriggerEnter", hero);
+        }
+        foreach (Collider c in new List<Collider>(touching))
+        {
+            if (now.Contains(c)) continue;
+            touching.Remove(c);
+            if (!c || !c.gameObject.activeInHierarchy) continue;
+            Host.Send(hero, "OnTriggerExit", c.gameObject);
+            Host.Send(c.gameObject, "OnTriggerExit", hero);
+        }
+    }
+
+    /// <summary>The HUD's references to the deck and the hero, known once those are built.</summary>
+    void WireCanvas()
+    {
+        combo.Set("targetsController", targets);
+        weaponHint.Set("reflector", reflector);
+        weaponButtons = new WeaponButtons[6];
+        for (int i = 0; i < weaponButtons.Length; i++)
+        {
+            weaponButtons[i] = UI<WeaponButtons>("WeaponButton" + i).Set("number", i).Set("playerWeapon", weapon)
+                .Set("hintType", HintType.weapon).Set("sturmWeaponHint", weaponHint);
+            weaponButtons[i].gameObject.AddComponent<Image>();
+        }
+        // The HUD's resources, by the hint's numbers: postulates, glory, revelations, danger,
+        // corruption, purify, vitality, combo.
+        int[] resources = { 11, 12, 13, 14, 16, 17, 18, 20 };
+        resourceHints = new ResourceHint[resources.Length];
+        for (int i = 0; i < resources.Length; i++)
+        {
+            resourceHints[i] = UI<ResourceHint>("ResourceHint" + resources[i]).Set("number", resources[i]).Set("sturmWeaponHint", weaponHint);
+            resourceHints[i].gameObject.AddComponent<RectTransform>();
+        }
+    }
+}
