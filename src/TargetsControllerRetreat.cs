@@ -26,7 +26,7 @@ public class TargetsControllerRetreat : TargetsController
 
     public override void DelayedStart()
     {
-
+        base.DelayedStart();
         gloryPoints = Store.COLLECTED_GLORY;
         postulatePoints = Store.COLLECTED_POSTULATES;
 
