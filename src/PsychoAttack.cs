@@ -86,9 +86,10 @@ public class PsychoAttack : MonoBehaviour
                     previousPossible.x = i;
                     wouldMove = true;
                 }
-                else if (previousPossible.x > -1)
+                else
                 {
-                    return previousPossible;
+                    // A piece blocks the way; the rook never jumps over it.
+                    break;
                 }
             }
             // Only when no cell on the near side was free does it try the far side.
@@ -116,9 +117,10 @@ public class PsychoAttack : MonoBehaviour
                     previousPossible.x = i;
                     wouldMove = true;
                 }
-                else if (previousPossible.x > -1)
+                else
                 {
-                    return previousPossible;
+                    // A piece blocks the way; the rook never jumps over it.
+                    break;
                 }
             }
             if (!wouldMove)
