@@ -15,7 +15,7 @@ public static class KeptObjects
         "AbsorbPowerUp", "AccentBoss", "AccentChain", "BattleCry", "BodyDrop", "Bom", "ButtonClick", "BuySound", "Crossbow",
         "DeactivateSupport", "DestroyBlack", "EarthShake", "EnchanterCast", "Explode", "FallInTrap", "GhostHeHe",
         "GhostPostulate", "Kill", "LastLine", "Laughter", "Lava", "LeaveMeFemale", "LeaveMeMale", "MoveHero",
-        "MoveLine", "Oh", "No", "RespectBreak", "RocketLaunch", "SmashByBrick", "Summon", "TargetComplete",
+        "MoveLine", "Oh No", "RespectBreak", "RocketLaunch", "SmashByBrick", "Summon", "TargetComplete",
         "Teleport", "TrapAbsorbtion", "Use", "WallHit"
     };
 

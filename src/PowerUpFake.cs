@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup that only waits out its shrink time and then disappears; its scale is computed but never
-/// applied.
+/// Pickup that only shrinks away and then disappears.
 /// </summary>
 public class PowerUpFake : PowerUp
 {
@@ -19,6 +18,7 @@ public class PowerUpFake : PowerUp
             uDerrivated = animationCurve.Evaluate(u);
 
             tempScale = (1 - uDerrivated) * startScale + uDerrivated * finalScale;
+            transform.localScale = tempScale;
             if (u >= 1)
             {
                 Destroy(gameObject);

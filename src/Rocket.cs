@@ -27,7 +27,7 @@ public class Rocket : MonoBehaviour
         transform.rotation = Quaternion.Euler(rotation);
 
         flying = true;
-        // The rocket expires after 4 seconds whether or not it hit anything.
+        // The rocket expires after 4 seconds unless a hit that blows it up ends it first.
         Invoke(nameof(EndOfLife), 4f);
 
     }
@@ -66,6 +66,8 @@ public class Rocket : MonoBehaviour
 
     private void EndOfLife()
     {
+        // A rocket that struck first drops its pending 4 s Invoke, so it goes back to the pool once.
+        CancelInvoke(nameof(EndOfLife));
         playerWeapon.DeactivateRocket(this);
         this.gameObject.SetActive(false);
     }

@@ -175,6 +175,8 @@ namespace UnityEngine
             invokes.Add(new Invocation { target = mb, method = method, due = time + delay });
         }
 
+        internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.target == mb && i.method == method);
+
         static void RunInvokes()
         {
             foreach (Invocation i in invokes.Where(i => i.due <= time).OrderBy(i => i.due).ToArray())
