@@ -21,10 +21,9 @@ namespace Cinemachine
 {
     public class CinemachineImpulseSource : MonoBehaviour
     {
-        /// <summary>Host: the velocity of the last impulse.</summary>
-        public Vector3 LastImpulse { get; private set; }
+        internal Vector3 lastImpulse;
 
-        public void GenerateImpulse(Vector3 velocity) => LastImpulse = velocity;
+        public void GenerateImpulse(Vector3 velocity) => lastImpulse = velocity;
     }
 }
 
@@ -76,10 +75,9 @@ public class PhysicsCharacterController : MonoBehaviour
 
 public class PSMeshRendererUpdater : MonoBehaviour
 {
-    /// <summary>Host: the object whose mesh the effect last followed.</summary>
-    public GameObject MeshObject { get; private set; }
+    internal GameObject meshObject;
 
-    public void UpdateMeshEffect(GameObject go) => MeshObject = go;
+    public void UpdateMeshEffect(GameObject go) => meshObject = go;
 }
 
 public class LOD_Holder : MonoBehaviour

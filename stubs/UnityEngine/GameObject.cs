@@ -148,6 +148,5 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
     }
 }
