@@ -8,9 +8,11 @@ using UnityEngine.UI;
 /// Scene 1, the battle (the Storm on level 0, the campaign levels otherwise), as its scene file
 /// builds it: the main camera with the curtains and the menu that loads the next scene, the canvas
 /// with the HUD, the Tome (bandolier), cards, hints, combo and summary, the deck that carries the
-/// board's scripts with the hero under it, the carrier of the battle controllers, and the spawner's
-/// helpers. Prefabs are assets (Host.Asset). Start() sets up a new run (kept objects and the level
-/// the menus would set) and builds the scene; Build() builds only the scene, as a scene load does.
+/// board's scripts with the hero under it, the carrier of the battle controllers with the spells'
+/// objects, the spawner's helpers, and the environment. Prefabs are assets (Host.Asset). Start()
+/// sets up a new run (kept objects and the level the menus would set) and builds the scene; Build()
+/// builds only the scene, as a scene load does. Play(seconds) runs frames with the trigger contacts
+/// the engine's physics would deliver.
 /// </summary>
 public class BattleScene
 {
@@ -24,6 +26,8 @@ public class BattleScene
     public CampaignRepository campaign;
     public EnemyRepository enemies;
     public SimpleSpawner spawner;
+    /// <summary>The board's cells (the spawner's figures).</summary>
+    public EnemyFigure[,] board => spawner.ENEMY_FIGURES;
     public GameManager manager;
     public Searching searching;
     public EnemyAtack enemyAtack;
@@ -67,6 +71,8 @@ public class BattleScene
     public WeaponButtons[] weaponButtons;
     public ResourceHint[] resourceHints;
     public ComboController combo;
+    public ComboOneTimeMover comboMover;
+    public PurifyWeaponButton purifyButton;
     public FigureHintNamer hintNamer;
     public AnimatedTextSimple animatedText;
     public SpellboundController spellbound;
@@ -75,7 +81,11 @@ public class BattleScene
     public GameObject enemyPrefab, bonusPrefab, postulatePrefab, tankPrefab;
     public GameObject[] trapPrefabs, barricadePrefabs;
 
+    // Sky, landscape, sun and rain.
+    public EnvironmentController environment;
+
     bool retreat;
+    GameObject helpers;
 
     /// <summary>
     /// A new run that enters the battle as the menus leave it: the kept objects of scene 0 (when
@@ -122,22 +132,23 @@ public class BattleScene
         s.deck.SetActive(false);
         s.controllers = new GameObject("Controllers");
         s.controllers.SetActive(false);
-        GameObject helpers = new GameObject("SpawnerHelpers");
-        helpers.SetActive(false);
+        s.helpers = new GameObject("SpawnerHelpers");
+        s.helpers.SetActive(false);
 
         s.BuildPrefabs(out Prefabs p);
         s.BuildCanvas(p);
         s.BuildDeck(p);
         s.BuildHero(p);
         s.BuildControllers(p);
-        s.BuildHelpers(p, helpers.transform);
+        s.BuildHelpers(p, s.helpers.transform);
         s.WireCanvas();
 
         s.camera.gameObject.SetActive(true);
         s.canvas.SetActive(true);
         s.controllers.SetActive(true);
-        helpers.SetActive(true);
+        s.helpers.SetActive(true);
         s.deck.SetActive(true);
+        s.BuildEnvironment();
         return s;
     }
 
@@ -243,10 +254,18 @@ public class BattleScene
         p.key = PowerUpPrefab<PowerUpKey>("Key", "Key");
         p.chest = PowerUpPrefab<PowerUpChest>("Chest", "Chest");
         p.button = PowerUpPrefab<PowerUpButton>("Button", "Button");
-        p.barrel = EnemyPrefab<Barrel_Obstacle>("Barrel", "Enemy");
-        p.mill = Prefab("Mill", "SpearMill", go => go.AddComponent<MillRotation>().Fill(2));
-        p.wheel = Prefab("BoltWheel", null, go => go.AddComponent<BoltWheelTrap>().Fill(2));
-        p.bolt = Prefab("Bolt", "Projectile", go => go.AddComponent<TrapBolt>());
+        // A barrel shows only its own model, and its smoke and danger zone once armed.
+        p.barrel = EnemyPrefab<Barrel_Obstacle>("Barrel", "Enemy", (go, f) =>
+        {
+            f.Fill(2);
+            foreach (string part in new[] { "smoke", "dangerZone" }) f.Get<GameObject>(part).SetActive(false);
+            foreach (GameObject model in f.Get<GameObject[]>("barrelTypes")) model.SetActive(false);
+        });
+        p.mill = Prefab("Mill", "SpearMill", go => go.AddComponent<MillRotation>()
+            .Set("animationCurves", new[] { new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) }).Fill(2));
+        // The bolt wheel is an obstacle figure on the board; its bolts are slim.
+        p.wheel = EnemyPrefab<Obstacle>("BoltWheel", null, (go, f) => go.AddComponent<BoltWheelTrap>().Fill(2));
+        p.bolt = Prefab("Bolt", "Projectile", go => { go.AddComponent<TrapBolt>(); go.transform.localScale = new Vector3(0.3f, 0.3f, 0.6f); });
 
         p.fallingCage = Host.Asset("FallingCage", go => go.AddComponent<FallingCage>().Fill(2));
         p.endTurn = Host.Asset("EndTurnEffect", go => go.AddComponent<DeactivateEmitter>().Fill(2));
@@ -281,7 +300,8 @@ public class BattleScene
             });
         p.card = Host.Asset("Card", go => { go.AddComponent<RectTransform>(); go.AddComponent<CardRoatation>().Fill(2); });
 
-        p.rocket = Prefab("Rocket", "Projectile", go => go.AddComponent<Rocket>());
+        // Arrows and stars are small bodies.
+        p.rocket = Prefab("Rocket", "Projectile", go => { go.AddComponent<Rocket>(); go.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f); });
         p.foundation = Host.Asset("ColumnFoundation", go => go.AddComponent<ColumnBase>());
         p.brick = Prefab("Brick", null, go =>
         {
@@ -291,7 +311,7 @@ public class BattleScene
         });
         p.columnPillar = Host.Asset("ColumnPillar");
         p.whiteTower = Prefab("WhiteTower", "Projectile", null);
-        p.meteor = Prefab("Meteor", "Projectile", go => go.AddComponent<Meteor>());
+        p.meteor = Prefab("Meteor", "Projectile", go => { go.AddComponent<Meteor>(); go.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f); });
         p.oHaraGrenade = Host.Asset("OHaraGrenade", go => go.AddComponent<OHaraGrenade>());
         p.transmuteIndicator = Host.Asset("TransmuteIndicator", go => go.AddComponent<TransmuteIndicator>());
         p.teleport = Host.Asset("TeleportParticle");
@@ -365,6 +385,14 @@ public class BattleScene
             comboIndicators[i].gameObject.AddComponent<Image>();
         }
         combo.Set("comboIndicators", comboIndicators).Set("flithTextSpamer", comboTexts).Set("cardController", cards).Fill();
+        // The combo indicator's carrier, with the mover that flies it in at the start.
+        GameObject comboCarrier = UI("ComboCarrier");
+        Transform comboStart = UI("ComboStart").transform, comboFinish = UI("ComboFinish").transform;
+        comboStart.position = new Vector3(-200, 500, 0);
+        comboFinish.position = new Vector3(200, 500, 0);
+        comboMover = SceneKit.Make<ComboOneTimeMover>("ComboIndicatorMover", comboCarrier.transform);
+        comboMover.Set("rectTransform", comboMover.gameObject.AddComponent<RectTransform>()).Set("startPoint", comboStart)
+            .Set("finsihPoint", comboFinish).Set("carrier", comboCarrier).Fill();
 
         blessingMenu = UI("BlessingMenu", false);
         settingsMenu = UI("SettingsMenu", false);
@@ -497,18 +525,27 @@ public class BattleScene
         Controller<TauntController>().Set("deckGo", deck);
         Controller<LavaController>().Set("simpleSpawner", spawner);
         Controller<MeteorStorm>().Set("prefabMetheor", p.meteor).Set("deckGo", deck).Set("anchor", controllers.transform);
-        Controller<MosesController>().Set("deckGo", deck).Fill();
+        Controller<MosesController>().Set("deckGo", deck).Set("mosesWall", Child(controllers, "MosesWall", false).AddComponent<Moses>().gameObject).Fill();
         Controller<PrivateOHara>().Set("playerTransform", hero.transform).Set("deckGo", deck)
             .Set("grenadeExplodes", new[] { grenade, wideGrenade }).Set("prefabGrenade", p.oHaraGrenade);
         player.Set("grenadeExplodes", new[] { grenade, wideGrenade });
 
+        // The left ray sweeps the left half, the right one the right half; the spheres ride at
+        // their tips, at the pieces' height.
         RaysController rays = Controller<RaysController>();
         GameObject raysCarrier = Child(controllers, "RaysCarrier", false);
-        RayRotation[] rayRotations = { Child(raysCarrier, "Ray0").AddComponent<RayRotation>(), Child(raysCarrier, "Ray1").AddComponent<RayRotation>() };
+        RayRotation[] rayRotations = new RayRotation[2];
         RayOfHopeSphere[] spheres = new RayOfHopeSphere[2];
+        Vector2[] limits = { new Vector2(-60, -15), new Vector2(15, 60) };
         for (int i = 0; i < 2; i++)
-            spheres[i] = Child(controllers, "RaySphere" + i, false).AddComponent<RayOfHopeSphere>().Set("absorber", absorber)
-                .Set("nativeCarrier", rayRotations[i].transform).Fill();
+        {
+            rayRotations[i] = Child(raysCarrier, "Ray" + i).AddComponent<RayRotation>().Set("angleLimits", limits[i]).Set("possibleTimeToOvercome", new Vector2(1, 2));
+            GameObject sphere = Projectile(rayRotations[i].gameObject, "RaySphere" + i);
+            sphere.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+            sphere.transform.localPosition = new Vector3(0, -0.8f, 0.8f);
+            spheres[i] = sphere.AddComponent<RayOfHopeSphere>().Set("absorber", absorber).Set("nativeCarrier", rayRotations[i].transform)
+                .Set("nativeLocalPosition", sphere.transform.localPosition).Fill();
+        }
         GameObject launchRay = UI("LaunchRay", false);
         launchRay.AddComponent<RectTransform>();
         launchRay.AddComponent<RayButton>().Set("raysController", rays);
@@ -516,19 +553,33 @@ public class BattleScene
             .Set("rayOfHopeSpheres", spheres).Set("gameManager", manager).Set("playerTransform", hero.transform);
 
         // Whole objects that a spell switches on: the curse sword and the ball lightning.
-        curseSword = Child(controllers, "CurseSword", false);
+        curseSword = Projectile(controllers, "CurseSword", false);
         curseSword.AddComponent<CurseSword>().Fill();
         manager.Set("curseSwordObj", curseSword).Set("playerGO", hero).Set("controllersCarrier", controllers)
             .Set("anchorForEnchanterProjectile", controllers.transform);
         manager.Set("goTank", Child(controllers, "FakeEnchanter", false));
         ballLightning = Child(controllers, "BallLightning", false);
-        GameObject ball = Child(ballLightning, "Ball", false);
+        GameObject ball = Projectile(ballLightning, "Ball", false);
         ball.AddComponent<AudioSource>();
-        ball.AddComponent<Collider>();
+        // The ball bounces off invisible walls along the board's sides.
+        GameObject walls = Child(ballLightning, "InvisibleWalls", false);
+        foreach (float x in new[] { -4.2f, 5.96f })
+        {
+            GameObject wall = Child(walls, "Wall");
+            wall.tag = "Invisible";
+            wall.transform.position = new Vector3(x, 2.5f, 12f);
+            wall.transform.localScale = new Vector3(0.2f, 6f, 30f);
+            wall.AddComponent<Collider>();
+        }
         BallLightningController ballController = ballLightning.AddComponent<BallLightningController>()
-            .Set("ball", ball).Set("invisbleWalls", Child(ballLightning, "InvisibleWalls", false)).Set("gameManager", manager);
+            .Set("ball", ball).Set("invisbleWalls", walls).Set("gameManager", manager);
         ball.AddComponent<BallLightning>().Set("absorber", absorber).Set("ballLightningController", ballController).Fill();
-        weapon.Set("ballLightning", ballLightning).Set("purifyGo", Child(controllers, "Purify", false));
+        // The purify wall sweeps the board's width.
+        GameObject purify = Child(controllers, "Purify", false);
+        purify.AddComponent<Collider>();
+        purify.AddComponent<Purify>().Set("simpleSpawner", spawner);
+        purify.transform.localScale = new Vector3(9f, 2f, 0.5f);
+        weapon.Set("ballLightning", ballLightning).Set("purifyGo", purify);
 
         enemyAtack.Set("controllerCarrier", controllers);
         spawner.Set("playerGo", hero).Set("controllersCarrier", controllers)
@@ -556,6 +607,15 @@ public class BattleScene
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
         go.SetActive(active);
+        return go;
+    }
+
+    /// <summary>A spell's body that strikes what it meets.</summary>
+    static GameObject Projectile(GameObject parent, string name, bool active = true)
+    {
+        GameObject go = Child(parent, name, active);
+        go.tag = "Projectile";
+        go.AddComponent<Collider>();
         return go;
     }
 
@@ -600,20 +660,76 @@ public class BattleScene
             .Set("alternativeBlessingControllers", otherBlessings);
     }
 
-    // ---------- the hero's contacts ----------
-
-    readonly HashSet<Collider> touching = new HashSet<Collider>();
-
-    /// <summary>The hero's own spells fly on a layer that doesn't meet him.</summary>
-    static bool HeroSpell(Collider c) => c.GetComponent<Rocket>() || c.GetComponent<WhiteTower>() || c.GetComponent<Meteor>()
-        || c.GetComponent<BallLightning>() || c.GetComponent<RayOfHopeSphere>() || c.GetComponent<OHaraGrenade>();
+    // ---------- the environment ----------
 
     /// <summary>
-    /// Runs frames for the given seconds and, after each, does what the engine's physics does for
-    /// the hero's trigger: an object on the deck or the controllers carrier that comes onto the
-    /// hero's cell (centres within half a cell across and in height, so not a hop passing over it)
-    /// gets OnTriggerEnter with the hero and the hero with it, once per contact, and OnTriggerExit
-    /// when they part. Cages and the hero's own spells don't meet him.
+    /// Skies (the acid-rain ones apart), landscapes, the sun, the two rains; it picks them when it
+    /// wakes, after the rest of the scene, and plays the level's melody on the main camera.
+    /// </summary>
+    void BuildEnvironment()
+    {
+        if (!Camera.main.GetComponent<AudioSource>()) Camera.main.gameObject.AddComponent<AudioSource>();
+        GameObject root = new GameObject("Environment");
+        root.SetActive(false);
+        environment = root.AddComponent<EnvironmentController>()
+            .Set("possibleLandscapePrefabs", new[] { Host.Asset("Landscape0"), Host.Asset("Landscape1"), Host.Asset("Landscape2") })
+            .Set("playerHunter", hunter).Set("sunRotationsA", new Vector3[3]).Set("sunRotationsB", new Vector3[3]).Fill(3);
+        environment.Get<GameObject>("orangeAcidRain").SetActive(false);
+        environment.Get<GameObject>("redAcidRain").SetActive(false);
+        root.SetActive(true);
+    }
+
+    // ---------- trigger contacts ----------
+
+    /// <summary>
+    /// The bodies that fly over the board and strike what they meet: the hero's spells and the
+    /// wheels' bolts. They fly on a layer that doesn't meet the hero.
+    /// </summary>
+    static bool Body(Collider c) => c.GetComponent<Rocket>() || c.GetComponent<Meteor>() || c.GetComponent<CurseSword>()
+        || c.GetComponent<WhiteTower>() || c.GetComponent<BallLightning>() || c.GetComponent<Purify>()
+        || c.GetComponent<RayOfHopeSphere>() || c.GetComponent<TrapBolt>();
+
+    static readonly string[] flat = { "Cage", "TrapFlith", "TrapEnergy", "TrapSpike" };
+
+    /// <summary>A collider is a box of the object's scale; cages and traps lie flat, a piece stands on about half its cell.</summary>
+    static Vector3 Size(Collider c)
+    {
+        Vector3 size = c.transform.localScale;
+        for (Transform t = c.transform.parent; t != null; t = t.parent) size = new Vector3(size.x * t.localScale.x, size.y * t.localScale.y, size.z * t.localScale.z);
+        if (Array.IndexOf(flat, c.tag) >= 0) size.y = 0.1f;
+        if (c.CompareTag("Enemy")) size = new Vector3(size.x * 0.6f, size.y, size.z * 0.6f);
+        return size;
+    }
+
+    /// <summary>
+    /// Whether a pair touches: the hero meets what comes onto his cell (centres within half a cell
+    /// across and in height, so not a hop passing over it); a body meets what its box overlaps.
+    /// </summary>
+    bool Touch(Collider a, Collider b)
+    {
+        Vector3 d = a.transform.position - b.transform.position;
+        Vector3 reach = a.gameObject == hero ? new Vector3(0.5f, 0.5f, 0.5f) : (Size(a) + Size(b)) / 2;
+        return Math.Abs(d.x) < Math.Abs(reach.x) && Math.Abs(d.y) < Math.Abs(reach.y) && Math.Abs(d.z) < Math.Abs(reach.z);
+    }
+
+    static bool Live(Collider c) => c && c.gameObject.activeInHierarchy;
+
+    static bool Rides(Collider body, Collider on)
+    {
+        for (Transform t = body.transform.parent; t != null; t = t.parent)
+            if (t == on.transform) return true;
+        return false;
+    }
+
+    readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+    /// <summary>
+    /// Runs frames for the given seconds and, after each, does what the engine's trigger physics
+    /// does among the colliders under the deck, the controllers carrier and the spawner's helpers:
+    /// each pair that comes to touch gets OnTriggerEnter both ways, once per contact, and
+    /// OnTriggerExit when they part. The hero touches all but cages and bodies, and hears of it
+    /// first; a body touches all but the hero and other bodies, and the struck object hears of it
+    /// first. An object switched off by an earlier contact meets nothing more.
     /// </summary>
     public void Play(float seconds)
     {
@@ -627,30 +743,95 @@ public class BattleScene
     void Contacts()
     {
         Collider own = hero.GetComponent<Collider>();
-        Vector3 h = hero.transform.position;
-        HashSet<Collider> now = new HashSet<Collider>();
-        List<Collider> colliders = new List<Collider>(deck.GetComponentsInChildren<Collider>());
-        colliders.AddRange(controllers.GetComponentsInChildren<Collider>());
-        foreach (Collider c in colliders)
+        List<Collider> bodies = new List<Collider>(), others = new List<Collider>();
+        foreach (GameObject root in new[] { deck, controllers, helpers })
+            foreach (Collider c in root.GetComponentsInChildren<Collider>())
+                if (c.enabled && c != own) (!c.CompareTag("Cage") && Body(c) ? bodies : others).Add(c);
+        HashSet<(Collider, Collider)> met = new HashSet<(Collider, Collider)>();
+        foreach (Collider c in others)
+            if (!c.CompareTag("Cage")) Meet(own, c, met);
+        foreach (Collider body in bodies)
+            foreach (Collider c in others) Meet(c, body, met);
+        touching.RemoveWhere(pair =>
         {
-            if (c == own || !c.enabled || c.CompareTag("Cage") || HeroSpell(c)) continue;
-            Vector3 d = c.transform.position - h;
-            if (Math.Abs(d.x) < 0.5f && Math.Abs(d.z) < 0.5f && Math.Abs(d.y) < 0.5f) now.Add(c);
-        }
-        foreach (Collider c in now)
-        {
-            if (!touching.Add(c)) continue;
-            Host.Send(hero, "OnTriggerEnter", c.gameObject);
-            if (c) Host.Send(c.gameObject, "OnTriggerEnter", hero);
-        }
-        foreach (Collider c in new List<Collider>(touching))
-        {
-            if (now.Contains(c)) continue;
-            touching.Remove(c);
-            if (!c || !c.gameObject.activeInHierarchy) continue;
-            Host.Send(hero, "OnTriggerExit", c.gameObject);
-            Host.Send(c.gameObject, "OnTriggerExit", hero);
-        }
+            (Collider a, Collider b) = pair;
+            if (met.Contains(pair)) return false;
+            if (Live(a) && Live(b))
+            {
+                Host.Send(a.gameObject, "OnTriggerExit", b.gameObject);
+                Host.Send(b.gameObject, "OnTriggerExit", a.gameObject);
+            }
+            return true;
+        });
+    }
+
+    /// <summary>A contact of the pair, if they touch: a hears of it first, then b.</summary>
+    void Meet(Collider a, Collider b, HashSet<(Collider, Collider)> met)
+    {
+        if (!Live(a) || !Live(b) || !Touch(a, b)) return;
+        met.Add((a, b));
+        // What rides on the other's object is a part of it (a bolt loaded on its wheel), and
+        // leaves it without striking it.
+        if (!touching.Add((a, b)) || Rides(b, a)) return;
+        Host.Send(a.gameObject, "OnTriggerEnter", b.gameObject);
+        if (a && b) Host.Send(b.gameObject, "OnTriggerEnter", a.gameObject);
+    }
+
+    // ---------- playing ----------
+
+    /// <summary>Runs to the hero's first turn (3 s), making him the given piece before it.</summary>
+    public void Begin(Figure figure)
+    {
+        Play(0.1f);
+        player.FIGURE = figure;
+        Play(2.9f);
+    }
+
+    /// <summary>Clicks a cage and runs until the hero has landed on it.</summary>
+    public void Land(int x, int z)
+    {
+        Host.Send(spawner.CAGES[x, z].gameObject, "OnMouseDown");
+        while (player.MOVING) Play(0.02f);
+    }
+
+    /// <summary>
+    /// Runs until the hero has the move again (the reachable cages blink and he may cast), at most
+    /// the given seconds; returns whether he got it.
+    /// </summary>
+    public bool UntilHeroMove(float limit = 15f)
+    {
+        float start = Host.Time;
+        while (!(manager.IS_BLINKING && manager.CAN_ATACK) && Host.Time - start < limit) Play(0.02f);
+        return manager.IS_BLINKING && manager.CAN_ATACK;
+    }
+
+    /// <summary>
+    /// Seeds Random so that the draws the check makes come out as it wants, then seeds it again,
+    /// so that the game's next draws are those: the roll of the dice a test needs.
+    /// </summary>
+    public static void Seed(Func<bool> draws)
+    {
+        int seed = 0;
+        do UnityEngine.Random.InitState(++seed); while (!draws());
+        UnityEngine.Random.InitState(seed);
+    }
+
+    /// <summary>A pillar of the type on the cell, as the spawner makes one instead of a figure when its roll comes up.</summary>
+    public BlessingAura Pillar(int x, int z, PillarType type)
+    {
+        float[] limits = spawner.Get<BlessingController>("blessingController").Get<float[]>("currentLimiters");
+        float low = type == PillarType.Sanctuary ? -1 : limits[(int)type - 1], high = limits[(int)type];
+        Seed(() => UnityEngine.Random.Range(0f, 1f) is float roll && roll > low && roll <= high);
+        return spawner.SimpleEnemySpawn(x, z, Figure.Pawn).GetComponent<Sanctuary>().BLESSING_AURA;
+    }
+
+    /// <summary>The hero hops sideways to the cell beside the pillar, into its aura (the aura reaches the cells around it).</summary>
+    public void HopBeside(int x, BlessingAura aura)
+    {
+        Host.Send(spawner.CAGES[x, 0].gameObject, "OnMouseDown");
+        Play(0.1f);
+        Host.Send(hero, "OnTriggerEnter", aura.gameObject);
+        Play(0.9f);
     }
 
     /// <summary>The HUD's references to the deck and the hero, known once those are built.</summary>
@@ -658,13 +839,17 @@ public class BattleScene
     {
         combo.Set("targetsController", targets);
         weaponHint.Set("reflector", reflector);
-        weaponButtons = new WeaponButtons[6];
-        for (int i = 0; i < weaponButtons.Length; i++)
+        T Button<T>(int number) where T : WeaponButtons
         {
-            weaponButtons[i] = UI<WeaponButtons>("WeaponButton" + i).Set("number", i).Set("playerWeapon", weapon)
+            T button = UI<T>(typeof(T).Name + number).Set("number", number).Set("playerWeapon", weapon)
                 .Set("hintType", HintType.weapon).Set("sturmWeaponHint", weaponHint);
-            weaponButtons[i].gameObject.AddComponent<Image>();
+            button.gameObject.AddComponent<Image>();
+            return button;
         }
+        weaponButtons = new WeaponButtons[6];
+        for (int i = 0; i < weaponButtons.Length; i++) weaponButtons[i] = Button<WeaponButtons>(i);
+        // The Tome's purify slot.
+        purifyButton = Button<PurifyWeaponButton>(6);
         // The HUD's resources, by the hint's numbers: postulates, glory, revelations, danger,
         // corruption, purify, vitality, combo.
         int[] resources = { 11, 12, 13, 14, 16, 17, 18, 20 };

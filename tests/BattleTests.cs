@@ -13,7 +13,7 @@ public class BattleTests : EngineTest
     [Fact]
     public void J15_BoardAndScrollingDeck()
     {
-        Random.InitState(15);
+        Random.InitState(115);
         BattleScene s = BattleScene.Start(level: 0);
         s.Play(3f);
         EnemyFigure[,] board = s.spawner.ENEMY_FIGURES;
@@ -112,8 +112,7 @@ public class BattleTests : EngineTest
         s.player.FIGURE = Figure.Knight;
         GameObject rook = s.spawner.SimpleEnemySpawn(3, 2, Figure.Rook).gameObject;
         s.Play(2.5f);
-        Host.Send(s.spawner.CAGES[3, 2].gameObject, "OnMouseDown");
-        while (s.player.MOVING) s.Play(0.02f);
+        s.Land(3, 2);
         // The capture: the rook falls, the hero takes its shape and its price in Vitality.
         Assert.True(rook == null);
         Assert.Equal(Figure.Rook, s.player.FIGURE);
@@ -202,7 +201,7 @@ public class BattleTests : EngineTest
     [Fact]
     public void J19_BattleGoals()
     {
-        Random.InitState(0);
+        Random.InitState(47);
         BattleScene s = BattleScene.Start(level: 0);
         Text info = s.reflector.Get<Text>("infoTargetText");
         Text awards = s.reflector.Get<Text>("awardsText");

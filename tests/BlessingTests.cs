@@ -16,7 +16,7 @@ public class BlessingTests : EngineTest
         Store.TEMPLES[12] = 0;
         WeaponType[] available = { WeaponType.blessBloodGoblet, WeaponType.blessAngel, WeaponType.blessSusanin, WeaponType.blessCrownWeakness };
         Store.CURRENTLY_AVAILABLE_BLESSINGS.AddRange(available);
-        Random.InitState(28);
+        Random.InitState(528);
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
@@ -51,8 +51,8 @@ public class BlessingTests : EngineTest
         Assert.False(s.weaponHint.Get<GameObject>("floatingBonus").activeSelf);
 
         // A sanctuary beside the hero's landing opens the choice again; the new blessing replaces the old.
-        BlessingAura sanctuary = BattleParts.Pillar(s, 1, 1, PillarType.Sanctuary);
-        BattleParts.HopBeside(s, 1, sanctuary);
+        BlessingAura sanctuary = s.Pillar(1, 1, PillarType.Sanctuary);
+        s.HopBeside(1, sanctuary);
         Assert.True(s.blessingMenu.activeSelf);
         Host.Send(Offer(s, WeaponType.blessAngel).gameObject, "OnPointerClick");
         Assert.True(s.manager.SECOND_CHANCE);
@@ -61,9 +61,9 @@ public class BlessingTests : EngineTest
         s.Play(1f);
 
         // A healer pillar gives 30 Vitality for 30 Corruption; leaving the sanctuary puts it to sleep.
-        BlessingAura healer = BattleParts.Pillar(s, 3, 1, PillarType.Healer);
+        BlessingAura healer = s.Pillar(3, 1, PillarType.Healer);
         Host.Send(s.hero, "OnTriggerExit", sanctuary.gameObject);
-        BattleParts.HopBeside(s, 2, healer);
+        s.HopBeside(2, healer);
         Assert.Equal("trigger", sanctuary.Get<Animator>("animator").GetParameter("Sleep"));
         Assert.Equal(80 + 1 + 30, s.hunter.ENERGY);
         s.Play(1.5f);

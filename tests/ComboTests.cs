@@ -11,14 +11,13 @@ public class ComboTests : EngineTest
     {
         Random.InitState(27);
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        ComboOneTimeMover mover = BattleParts.ComboMover(s);
-        RectTransform indicator = mover.Get<RectTransform>("rectTransform");
+        RectTransform indicator = s.comboMover.Get<RectTransform>("rectTransform");
         s.Play(1f);
         // The indicator rests at its start for 2 s, then flies in for 2 s and its mover stops.
         Assert.Equal(new Vector3(-200, 500, 0), indicator.position);
         s.Play(3.1f);
         Assert.Equal(new Vector3(200, 500, 0), indicator.position);
-        Assert.False(mover.gameObject.activeSelf);
+        Assert.False(s.comboMover.gameObject.activeSelf);
 
         ComboIndicator[] lights = s.combo.Get<ComboIndicator[]>("comboIndicators");
         int glory = s.targets.GLORY_POINTS, postulates = s.targets.POSTULATES;

@@ -10,7 +10,19 @@ using Xunit;
 /// </summary>
 public class ModifierTests : EngineTest
 {
-    static void Roll(int min, int max, int want) => BattleParts.Seed(() => Random.Range(min, max) == want);
+    /// <summary>Empties the board's cells of figures (a test's clean board).</summary>
+    static void ClearBoard(BattleScene s)
+    {
+        for (int x = 0; x < 8; x++)
+            for (int z = 0; z < s.spawner.FIELD_LENGTH; z++)
+                if (s.board[x, z] is EnemyFigure f && f)
+                {
+                    Object.Destroy(f.gameObject);
+                    s.spawner[x, z] = 0;
+                }
+    }
+
+    static void Roll(int min, int max, int want) => BattleScene.Seed(() => Random.Range(min, max) == want);
 
     /// <summary>Obstacles: traps give way to obstacles; the floor button fires the bolt wheels, barrels blow up near the hero or when shot, mills turn.</summary>
     [Fact]
@@ -19,10 +31,9 @@ public class ModifierTests : EngineTest
         KeptObjects.Build();
         SturmModificator.OBSTACLES = true;
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        BattleParts.ObstaclePrefabs(s);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         s.Play(3f);
         TrapSpawnerAssistant obstacles = s.trapAssistants[2];
         TrapBoltSpamer bolts = obstacles.GetComponent<TrapBoltSpamer>();
@@ -33,7 +44,7 @@ public class ModifierTests : EngineTest
         Roll(0, 11, 4); obstacles.TrapOrOBstacle(2, 3);
         Roll(0, 11, 6); obstacles.TrapOrOBstacle(4, 5);
         Roll(0, 11, 2); obstacles.TrapOrOBstacle(6, 0);
-        EnemyFigure wheel = s.spawner.ENEMY_FIGURES[5, 1], nearBarrel = s.spawner.ENEMY_FIGURES[3, 2], shotBarrel = s.spawner.ENEMY_FIGURES[5, 4];
+        EnemyFigure wheel = s.board[5, 1], nearBarrel = s.board[3, 2], shotBarrel = s.board[5, 4];
         Assert.Equal(1, bolts.WHEEL_CONTER);
         Assert.Equal(Figure.Barricade, wheel.FIGURE);
         Assert.IsType<Barrel_Obstacle>(nearBarrel);
@@ -47,12 +58,12 @@ public class ModifierTests : EngineTest
 
         // The hero steps on the button: after his move the wheels fire their bolts up the column.
         Host.Send(s.spawner.CAGES[1, 0].gameObject, "OnMouseDown");
-        List<GameObject> shot = new List<GameObject>();
-        BattleParts.PlayWith(s, 2f, new Vector3(0.5f, 0.5f, 0.3f), wheel.gameObject, () =>
+        HashSet<TrapBolt> shot = new HashSet<TrapBolt>();
+        for (int i = 0; i < 100; i++)
         {
-            shot.AddRange(bolts.transform.parent.GetComponentsInChildren<TrapBolt>().Where(b => b.Get<bool>("flying")).Select(b => b.gameObject).Except(shot));
-            return shot;
-        });
+            s.Play(0.02f);
+            shot.UnionWith(bolts.transform.parent.GetComponentsInChildren<TrapBolt>().Where(b => b.Get<bool>("flying")));
+        }
         Assert.True(s.spawner.HERO_ON_BUTTON);
         PowerUpButton button = s.deck.GetComponentInChildren<PowerUpButton>();
         Assert.Same(button.Get<Material[]>("materials")[1], button.Get<MeshRenderer>("subsidaryMesh").material);
@@ -87,7 +98,7 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         EnemyFigure pawn = Spawn(s, 5, 5, Figure.Pawn), rook = Spawn(s, 3, 6, Figure.Rook), blocker = Spawn(s, 2, 6, Figure.Barricade);
         EnemyFigure knight = Spawn(s, 4, 12, Figure.Knight);
         Assert.False(knight.Get<GameObject>("zObj").activeSelf);
@@ -96,7 +107,7 @@ public class ModifierTests : EngineTest
         // A sideways hop: the enemy turn has no attack, so the figures move by their psychic rules.
         Host.Send(s.spawner.CAGES[1, 0].gameObject, "OnMouseDown");
         s.Play(3f);
-        EnemyFigure[,] board = s.spawner.ENEMY_FIGURES;
+        EnemyFigure[,] board = s.board;
         // The pawn steps one row down; the rook, blocked on its near side, slides to the far edge.
         Assert.Same(pawn, board[5, 4]);
         Assert.Same(rook, board[7, 6]);
@@ -112,7 +123,7 @@ public class ModifierTests : EngineTest
     }
 
     static List<Warlock> Warlocks(BattleScene s) =>
-        s.spawner.ENEMY_FIGURES.Cast<EnemyFigure>().Where(f => f is Warlock && f).Cast<Warlock>().ToList();
+        s.board.Cast<EnemyFigure>().Where(f => f is Warlock && f).Cast<Warlock>().ToList();
 
     /// <summary>Warlock: every 25th line brings the boss instead of a row, and the enemy's turns count towards its spell.</summary>
     [Fact]
@@ -124,7 +135,7 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         s.Play(2.5f);
         s.spawner.Set("totalNumberOfShifts", 23);
         Host.Send(s.spawner.CAGES[2, 2].gameObject, "OnMouseDown");
@@ -132,7 +143,7 @@ public class ModifierTests : EngineTest
         Assert.Empty(Warlocks(s));
         while (s.spawner.TOTAL_NUMBER_OF_SHIFTS < 25) s.Play(0.02f);
         Warlock boss = Warlocks(s).Single();
-        Assert.Contains(boss, Enumerable.Range(0, 8).Select(x => s.spawner.ENEMY_FIGURES[x, 22]));
+        Assert.Contains(boss, Enumerable.Range(0, 8).Select(x => s.board[x, 22]));
         Assert.Equal(Figure.Warlock, boss.FIGURE);
         Assert.Same(s.bossSpamer.Get<Material[]>("materials")[boss.BOSS_INDEX], boss.Get<Renderer[]>("runes")[0].material);
         Assert.Equal(2, s.columns.Get<int>("columnLimit"));
@@ -160,11 +171,11 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         s.Play(2.5f);
-        BattleParts.Seed(() => Random.Range(0, 8) == 3 && Random.Range(0, 4) == power);
+        BattleScene.Seed(() => Random.Range(0, 8) == 3 && Random.Range(0, 4) == power);
         s.bossSpamer.SpamBoss(1);
-        Warlock boss = (Warlock)s.spawner.ENEMY_FIGURES[3, 1];
+        Warlock boss = (Warlock)s.board[3, 1];
         Assert.Equal(power, boss.BOSS_INDEX);
         GameObject bonus = Object.Instantiate(s.bonusPrefab, new Vector3(-3 + 4 * 1.1f, 2f, 2 * 1.1f), Quaternion.identity);
         bonus.GetComponent<PowerUp>().SetType(Store.instanse.DICT_DEFS[WeaponType.rocket]);
@@ -181,7 +192,7 @@ public class ModifierTests : EngineTest
         // The third turn brings the spell; the bonus beside the boss is swallowed first.
         Assert.DoesNotContain(bonus, onBoard);
         (int x, int z)[] around = { (2, 1), (4, 1), (2, 2), (3, 2), (4, 2) };
-        EnemyFigure[] summoned = around.Select(c => s.spawner.ENEMY_FIGURES[c.x, c.z]).Where(f => f != null).ToArray();
+        EnemyFigure[] summoned = around.Select(c => s.board[c.x, c.z]).Where(f => f != null).ToArray();
         int traps = onBoard.Count(go => go && go.GetComponent<TrapEffectManager>() != null);
         switch (power)
         {
@@ -211,10 +222,10 @@ public class ModifierTests : EngineTest
     public void J29_Acid()
     {
         KeptObjects.Build();
-        BattleParts.Seed(() => Random.Range(0, 2) == 0);
+        BattleScene.Seed(() => Random.Range(0, 2) == 0);
         SturmModificator.ACID = true;
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        EnvironmentController environment = BattleParts.Environment(s);
+        EnvironmentController environment = s.environment;
         s.Play(0.1f);
         Assert.Contains(RenderSettings.skybox, environment.Get<Material[]>("possibleSkyboxMaterialAcidRain"));
         Assert.True(environment.Get<GameObject>("orangeAcidRain").activeSelf);
@@ -236,15 +247,15 @@ public class ModifierTests : EngineTest
     public void Acid_RedRainHardensTheBlows()
     {
         KeptObjects.Build();
-        BattleParts.Seed(() => Random.Range(0, 2) == 1);
+        BattleScene.Seed(() => Random.Range(0, 2) == 1);
         SturmModificator.ACID = true;
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        EnvironmentController environment = BattleParts.Environment(s);
+        EnvironmentController environment = s.environment;
         s.Play(0.1f);
         Assert.True(environment.Get<GameObject>("redAcidRain").activeSelf);
         Assert.False(environment.Get<GameObject>("orangeAcidRain").activeSelf);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         for (int line = 0; line < 5; line++) Observer.OnTraversedLine();
         Assert.Equal(80, s.hunter.ENERGY);
         // A pawn strikes the hero after his hop: 7 at danger 2, and 1 for the acid.
@@ -261,21 +272,21 @@ public class ModifierTests : EngineTest
     {
         KeptObjects.Build();
         SturmModificator.SPECIALIST = true;
-        Random.InitState(29);
+        Random.InitState(129);
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        List<EnemyFigure> figures = s.spawner.ENEMY_FIGURES.Cast<EnemyFigure>().Where(f => f).ToList();
+        List<EnemyFigure> figures = s.board.Cast<EnemyFigure>().Where(f => f).ToList();
         List<EnemyFigure> special = figures.Where(f => f.SPECIAL != SpecialType.usual).ToList();
         Assert.Equal(figures.Count / 5, special.Count);
         Assert.All(special, f => Assert.Contains(f.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("SpecialIndicator")));
         Assert.All(special, f => Assert.Equal(f.SPECIAL == SpecialType.thief, f.GetComponentInChildren<ThiefSensor>() != null));
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         SpecialFigureController specialist = s.specials[1];
 
         // The hero takes a wanted bishop: its price in Vitality and 25 glory (and the combo's first 2).
         EnemyFigure wanted = Spawn(s, 2, 2, Figure.Bishop);
-        BattleParts.Seed(() => Random.Range(0, 5) == 1);
+        BattleScene.Seed(() => Random.Range(0, 5) == 1);
         specialist.ChooseFeature(Figure.Bishop, wanted);
         Assert.Equal(SpecialType.wanted, wanted.SPECIAL);
         s.Play(2.5f);
@@ -288,17 +299,17 @@ public class ModifierTests : EngineTest
         // A bifurcating pawn splits at the third enemy turn: it steps aside and its twin takes the other side.
         Assert.Equal(Figure.Bishop, s.player.FIGURE);
         EnemyFigure pawn = Spawn(s, 4, 6, Figure.Pawn);
-        BattleParts.Seed(() => Random.Range(2, 4) == 2);
+        BattleScene.Seed(() => Random.Range(2, 4) == 2);
         specialist.ChooseFeature(Figure.Pawn, pawn);
         Host.Send(s.spawner.CAGES[3, 1].gameObject, "OnMouseDown");
         s.Play(3f);
-        Assert.Same(pawn, s.spawner.ENEMY_FIGURES[4, 5]);
+        Assert.Same(pawn, s.board[4, 5]);
         Host.Send(s.spawner.CAGES[4, 1].gameObject, "OnMouseDown");
         s.Play(3f);
-        Assert.Same(pawn, s.spawner.ENEMY_FIGURES[5, 4]);
-        EnemyFigure twin = s.spawner.ENEMY_FIGURES[3, 4];
+        Assert.Same(pawn, s.board[5, 4]);
+        EnemyFigure twin = s.board[3, 4];
         Assert.Equal(Figure.Pawn, twin.FIGURE);
-        Assert.Null(s.spawner.ENEMY_FIGURES[4, 4]);
+        Assert.Null(s.board[4, 4]);
         Assert.Equal(new Vector3(s.spawner.CAGES[3, 4].transform.position.x, 1.6f, s.spawner.CAGES[3, 4].transform.position.z), twin.transform.position);
     }
 
@@ -311,7 +322,7 @@ public class ModifierTests : EngineTest
         Random.InitState(30);
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
-        EnemyFigure[,] board = s.spawner.ENEMY_FIGURES;
+        EnemyFigure[,] board = s.board;
         List<EnemyFigure> Rows(int from, int to) =>
             Enumerable.Range(from, to - from).SelectMany(z => Enumerable.Range(0, 8).Select(x => board[x, z])).Where(f => f).ToList();
         // The common fill leaves rows 0-2 empty and its far figures asleep; the set piece fills
@@ -336,7 +347,7 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         s.Play(2.5f);
         Assert.True(s.spellbound.Get<GameObject>("spellBoundsIndicator").activeSelf);
         Assert.Same(s.spellbound.Get<FigureBattleIndicatorSpellBound>("figureBattleIndicator"), s.manager.Get<FigureBattleIndicator>("figureBattleIndicator"));
@@ -372,7 +383,7 @@ public class ModifierTests : EngineTest
         // The bonus goes to another column than the figure's (2); a roll of 1 or 2 in 7 is a cache.
         GameObject Cache(int z)
         {
-            BattleParts.Seed(() => Random.Range(0, 8) == 5 && Random.Range(0, 7) == 1);
+            BattleScene.Seed(() => Random.Range(0, 8) == 5 && Random.Range(0, 7) == 1);
             caches.SpawnBonus(2, z);
             return onBoard.Single(go => go && go.transform.position.z == z * 1.1f && go.transform.position.x == -3f + 5 * 1.1f);
         }
@@ -391,13 +402,13 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        List<EnemyFigure> figures = s.spawner.ENEMY_FIGURES.Cast<EnemyFigure>().Where(f => f).ToList();
+        List<EnemyFigure> figures = s.board.Cast<EnemyFigure>().Where(f => f).ToList();
         Assert.Equal(figures.Count / 8, figures.Count(f => f is Hostage));
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         FlithTextSpamer texts = s.figureAssistants[1].Get<FlithTextSpamer>("flithTextSpamer");
         s.spawner.HostageSpam(2, 2, Figure.Hostage, texts);
         s.spawner.HostageSpam(5, 1, Figure.Hostage, texts);
-        EnemyFigure rescued = s.spawner.ENEMY_FIGURES[2, 2], lost = s.spawner.ENEMY_FIGURES[5, 1];
+        EnemyFigure rescued = s.board[2, 2], lost = s.board[5, 1];
         s.Play(2.5f);
         int glory = s.targets.GLORY_POINTS;
         // The hero reaches the first (50, and the combo's 2) while the second scrolls off the board.
@@ -418,27 +429,27 @@ public class ModifierTests : EngineTest
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
-        BattleParts.ClearBoard(s);
+        ClearBoard(s);
         BlessingController pillars = s.spawner.Get<BlessingController>("blessingController");
         Assert.Same(s.otherBlessings[0], pillars);
         Assert.Equal(new[] { 0.07f, 0.21f, 0.35f, 0.56f }, pillars.Get<float[]>("currentLimiters"));
         s.Play(2.5f);
         for (int i = 0; i < 4; i++) Observer.OnTraversedLine();
-        BattleParts.Seed(() => Random.Range(0f, 1f) <= 0.07f);
+        BattleScene.Seed(() => Random.Range(0f, 1f) <= 0.07f);
         Assert.Null(s.spawner.SimpleEnemySpawn(4, 5, Figure.Pawn).GetComponent<Sanctuary>());
 
         // The cleaner takes 30 Corruption for 30 Vitality; the lava pillar burns 20.
         s.manager.ChangeFilth(Figure.King);
         for (int i = 0; i < 4; i++) Observer.OnTraversedLine();
-        BlessingAura cleaner = BattleParts.Pillar(s, 1, 1, PillarType.Cleaner);
-        BattleParts.HopBeside(s, 1, cleaner);
+        BlessingAura cleaner = s.Pillar(1, 1, PillarType.Cleaner);
+        s.HopBeside(1, cleaner);
         Assert.Equal(80 - 30, s.hunter.ENERGY);
         s.Play(2f);
         Assert.Equal("3%", s.filth.Get<Text>("filthPercentText").text);
         for (int i = 0; i < 4; i++) Observer.OnTraversedLine();
-        BlessingAura lava = BattleParts.Pillar(s, 4, 1, PillarType.Lava);
+        BlessingAura lava = s.Pillar(4, 1, PillarType.Lava);
         Host.Send(s.hero, "OnTriggerExit", cleaner.gameObject);
-        BattleParts.HopBeside(s, 4, lava);
+        s.HopBeside(4, lava);
         Assert.Equal(80 - 30 - 20, s.hunter.ENERGY);
     }
 }

@@ -12,9 +12,8 @@ public class TrapTests : EngineTest
     [Fact]
     public void J25_Traps()
     {
-        Random.InitState(25);
+        Random.InitState(125);
         BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        Purify wall = BattleParts.PurifyWall(s);
         s.Play(0.1f);
         s.player.FIGURE = Figure.Rook;
         s.Play(3f);
@@ -59,7 +58,7 @@ public class TrapTests : EngineTest
         // The purify wall sweeps the board and clears every trap on it.
         s.bandolier.PURIFY_READY = true;
         s.weapon.SendPurifyWall();
-        BattleParts.PlayWith(s, 2.5f, new Vector3(5f, 1f, 0.3f), null, wall.gameObject);
+        s.Play(2.5f);
         Assert.Empty(Traps(s));
         Assert.Equal(0, s.trapAssistants[0].Get<int>("activeTrapCounter"));
         Assert.All(glows, g => Assert.True(g.Get<ParticleSystem>("clearParticle").isPlaying));
