@@ -22,16 +22,24 @@ public class ModifierTests : EngineTest
                 }
     }
 
+    /// <summary>A Sturm (level 0) with the map's modifier set, started and past its first frame.</summary>
+    static BattleScene Sturm(System.Action modifier, int? seed = null)
+    {
+        KeptObjects.Build();
+        modifier();
+        if (seed is int value) Random.InitState(value);
+        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
+        s.Play(0.1f);
+        return s;
+    }
+
     static void Roll(int min, int max, int want) => BattleScene.Seed(() => Random.Range(min, max) == want);
 
     /// <summary>Obstacles: traps give way to obstacles; the floor button fires the bolt wheels, barrels blow up near the hero or when shot, mills turn.</summary>
     [Fact]
     public void J29_Obstacles()
     {
-        KeptObjects.Build();
-        SturmModificator.OBSTACLES = true;
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.OBSTACLES = true);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         s.Play(3f);
@@ -92,11 +100,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Psycho()
     {
-        KeptObjects.Build();
-        SturmModificator.PSYCHO = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.PSYCHO = true, 29);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         EnemyFigure pawn = Spawn(s, 5, 5, Figure.Pawn), rook = Spawn(s, 3, 6, Figure.Rook), blocker = Spawn(s, 2, 6, Figure.Barricade);
@@ -129,11 +133,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Warlock()
     {
-        KeptObjects.Build();
-        SturmModificator.WARLOCK = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.WARLOCK = true, 29);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         s.Play(2.5f);
@@ -166,10 +166,7 @@ public class ModifierTests : EngineTest
     [InlineData(3)]
     public void Warlock_SpellsAndPunch(int power)
     {
-        KeptObjects.Build();
-        SturmModificator.WARLOCK = true;
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.WARLOCK = true);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         s.Play(2.5f);
@@ -270,11 +267,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Specialist()
     {
-        KeptObjects.Build();
-        SturmModificator.SPECIALIST = true;
-        Random.InitState(129);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.SPECIALIST = true, 129);
         s.player.FIGURE = Figure.Rook;
         List<EnemyFigure> figures = s.board.Cast<EnemyFigure>().Where(f => f).ToList();
         List<EnemyFigure> special = figures.Where(f => f.SPECIAL != SpecialType.usual).ToList();
@@ -317,11 +310,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Entrapment()
     {
-        KeptObjects.Build();
-        SturmModificator.ENTRAPMENT = true;
-        Random.InitState(30);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.ENTRAPMENT = true, 30);
         EnemyFigure[,] board = s.board;
         List<EnemyFigure> Rows(int from, int to) =>
             Enumerable.Range(from, to - from).SelectMany(z => Enumerable.Range(0, 8).Select(x => board[x, z])).Where(f => f).ToList();
@@ -341,11 +330,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Spellbound()
     {
-        KeptObjects.Build();
-        SturmModificator.SPELLBOUND = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.SPELLBOUND = true, 29);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         s.Play(2.5f);
@@ -372,11 +357,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Caches()
     {
-        KeptObjects.Build();
-        SturmModificator.CACHES = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.CACHES = true, 29);
         SpawnerAssistant caches = s.spawner.Get<SpawnerAssistant>("currentSpawnerAssistant");
         Assert.Same(s.spawnerAssistants[2], caches);
         List<GameObject> onBoard = s.spawner.Get<List<GameObject>>("bonusAndTrapsInField");
@@ -396,11 +377,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Hostages()
     {
-        KeptObjects.Build();
-        SturmModificator.HOSTAGES = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.HOSTAGES = true, 29);
         s.player.FIGURE = Figure.Rook;
         List<EnemyFigure> figures = s.board.Cast<EnemyFigure>().Where(f => f).ToList();
         Assert.Equal(figures.Count / 8, figures.Count(f => f is Hostage));
@@ -423,11 +400,7 @@ public class ModifierTests : EngineTest
     [Fact]
     public void J29_Pillars()
     {
-        KeptObjects.Build();
-        SturmModificator.PILLARS = true;
-        Random.InitState(29);
-        BattleScene s = BattleScene.Start(level: 0, enemyLevel: 2, ease: true);
-        s.Play(0.1f);
+        BattleScene s = Sturm(() => SturmModificator.PILLARS = true, 29);
         s.player.FIGURE = Figure.Rook;
         ClearBoard(s);
         BlessingController pillars = s.spawner.Get<BlessingController>("blessingController");
