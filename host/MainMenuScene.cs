@@ -55,7 +55,9 @@ public class MainMenuScene
             .Set("textSizeAdjusterMainMenus", new[] { campaignSize });
 
         canvas.SetActive(true);
-        s.glory.Set("allTextOnCanvas", canvas.GetComponentsInChildren<Text>());
+        // The language button keeps the other language's font: it is not one of the canvas's texts.
+        Text languageLabel = s.glory.Get<Text>("activeLanguageText");
+        s.glory.Set("allTextOnCanvas", System.Array.FindAll(canvas.GetComponentsInChildren<Text>(), t => t != languageLabel));
         return s;
     }
 }

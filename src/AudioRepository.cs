@@ -117,9 +117,9 @@ public class AudioRepository : MonoBehaviour
             // If the current clip is still playing, the new request is skipped rather than
             // overlapping it.
             if (instanse.maleSounds[instanse.mIndex].isPlaying) return;
-            // With Length - 2 as the bound, the index wraps to 0 after reaching Length - 1. With 4
-            // sources that is 0,1,2,3,0, so each one is used.
-            length = instanse.maleSounds.Length - 2;
+            // With Length - 1 as the bound, the index wraps to 0 after reaching Length - 1. With 4
+            // sources the turn is 1,2,3,0,1, so each one is used.
+            length = instanse.maleSounds.Length - 1;
             if (instanse.mIndex < length) instanse.mIndex++;
             else instanse.mIndex = 0;
             instanse.maleSounds[instanse.mIndex].Play();
@@ -127,7 +127,7 @@ public class AudioRepository : MonoBehaviour
         else
         {
             if (instanse.femaleSounds[instanse.fIndex].isPlaying) return;
-            length = instanse.femaleSounds.Length - 2;
+            length = instanse.femaleSounds.Length - 1;
             if (instanse.fIndex < length) instanse.fIndex++;
             else instanse.fIndex = 0;
             instanse.femaleSounds[instanse.fIndex].Play();
@@ -139,7 +139,7 @@ public class AudioRepository : MonoBehaviour
         if (Store.SEX_INDEX == 0)
         {
             if (instanse.maleLaughters[instanse.mLaInndex].isPlaying) return;
-            length = instanse.maleLaughters.Length - 2;
+            length = instanse.maleLaughters.Length - 1;
             if (instanse.mLaInndex < length) instanse.mLaInndex++;
             else instanse.mLaInndex = 0;
             instanse.maleLaughters[instanse.mLaInndex].Play();
@@ -147,7 +147,7 @@ public class AudioRepository : MonoBehaviour
         else
         {
             if (instanse.femaleLaughthers[instanse.fLaIndex].isPlaying) return;
-            length = instanse.femaleLaughthers.Length - 2;
+            length = instanse.femaleLaughthers.Length - 1;
             if (instanse.fLaIndex < length) instanse.fLaIndex++;
             else instanse.fLaIndex = 0;
             instanse.femaleLaughthers[instanse.fLaIndex].Play();
@@ -157,7 +157,7 @@ public class AudioRepository : MonoBehaviour
     {
         // Only the female agreement set is used here, whatever SEX_INDEX is.
         if (instanse.femaleAgrements[instanse.fAgreIndex].isPlaying) return;
-        int length = instanse.femaleAgrements.Length - 2;
+        int length = instanse.femaleAgrements.Length - 1;
         if (instanse.fAgreIndex < length) instanse.fAgreIndex++;
         else instanse.fAgreIndex = 0;
         instanse.femaleAgrements[instanse.fAgreIndex].pitch = 1 + Random.Range(-0.2f, 0.2f);

@@ -160,6 +160,8 @@ public class FieldConstruct : MonoBehaviour
 
     private void BuildSea(int x, int y)
     {
+        // The sea is not the player's land, even in the starting rows, so no sector counts it as a neighbour.
+        Store.instanse.owner[y, x] = 1;
         GameObject go = Instantiate(seaPrefab, CalculatePosition(x, y), Quaternion.identity);
         // MapAuxilary keys its tables (row, column).
         mapAuxilary.TryAddWaves(go, new Vector2Int(y, x), SortingOrder(y));

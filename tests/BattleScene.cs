@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -89,19 +90,33 @@ public class BattleScene
 
     /// <summary>
     /// A new run that enters the battle as the menus leave it: the kept objects of scene 0 (when
-    /// none are alive), then the level, danger, deadline and mode that the intro, the map or the
-    /// main menu set, then scene 1.
+    /// none are alive) and a frame for them to start, then the level, danger, deadline and mode that
+    /// the intro, the map or the main menu set, then the load of scene 1.
     /// </summary>
     public static BattleScene Start(int level = 0, int enemyLevel = 2, int deadline = 10000, bool ease = false)
     {
-        if (Store.instanse == null) KeptObjects.Build();
+        StartKept();
         Store.CURRENT_LEVEL = level;
         Store.ENEMY_LEVEL = enemyLevel;
         Store.DEADLINE = deadline;
         Store.EASE_GAME = ease;
         Store.RETREAT = false;
-        Host.StartScene(1);
+        Load(1);
         return Build();
+    }
+
+    static void StartKept()
+    {
+        if (Store.instanse != null) return;
+        KeptObjects.Build();
+        Host.Frame();
+    }
+
+    /// <summary>Loads the scene as the menus do: it replaces the one before at the end of the frame.</summary>
+    static void Load(int scene)
+    {
+        SceneManager.LoadScene(scene);
+        Host.Frame();
     }
 
     /// <summary>
@@ -111,12 +126,12 @@ public class BattleScene
     /// </summary>
     public static BattleScene StartRetreat()
     {
-        if (Store.instanse == null) KeptObjects.Build();
+        StartKept();
         Store.CURRENT_LEVEL = 1;
         Store.RETREAT = true;
         Store.EASE_GAME = true;
         Store.DEADLINE = 150;
-        Host.StartScene(4);
+        Load(4);
         return Build(retreat: true);
     }
 
@@ -457,6 +472,7 @@ public class BattleScene
         for (int i = 0; i < 3; i++) blessingIcons[i] = SceneKit.Make<BlessingIcon>("BlessingIcon" + i, blessingMenu.transform).Fill(2);
         deck.GetComponent<BlessingReflector>().Set("blessingIcons", blessingIcons);
         settings.Set("blessingMenu", blessingMenu).Set("settingsMenu", settingsMenu).Set("animCurtains", curtains).Fill();
+        CitadelScene.WireVolumes(settings);
     }
 
     void BuildHero(Prefabs p)

@@ -16,6 +16,8 @@ public class BattleTests : EngineTest
         Random.InitState(115);
         BattleScene s = BattleScene.Start(level: 0);
         s.Play(3f);
+        // The penalty for quitting mid-battle waits for the next start; none is taken now.
+        Assert.Equal((true, Foundation.foundResting), (Store.PLAYER_LOST_SECTOR, Store.CURRENT_FOUNDATION));
         EnemyFigure[,] board = s.spawner.ENEMY_FIGURES;
         Assert.Equal(new[] { 8, 24 }, new[] { s.spawner.CAGES.GetLength(0), s.spawner.CAGES.GetLength(1) });
         List<EnemyFigure> figures = board.Cast<EnemyFigure>().Where(f => f != null).ToList();

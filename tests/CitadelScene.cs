@@ -40,6 +40,14 @@ public class CitadelScene
         return button.gameObject;
     }
 
+    /// <summary>The settings menu's three sliders call its volume methods, as the scene files wire them.</summary>
+    public static void WireVolumes(SettingsMenuController menu)
+    {
+        menu.Get<Slider>("masterSlider").onValueChanged.AddListener(menu.ChangeMasterVolume);
+        menu.Get<Slider>("musicSlider").onValueChanged.AddListener(menu.ChangeMusicVolume);
+        menu.Get<Slider>("soundSlider").onValueChanged.AddListener(menu.ChangeSoundVolume);
+    }
+
     public static CitadelScene Build()
     {
         KeptObjects.Build();
@@ -67,6 +75,7 @@ public class CitadelScene
 
         s.settings = SceneKit.Make<SettingsMenuController>("SettingsMenu", canvas.transform)
             .Set("advisor", s.advisor).Set("animCurtains", s.curtains).Set("gloryReflector", s.glory).Fill();
+        WireVolumes(s.settings);
         s.settings.Get<GameObject>("settingsMenu").SetActive(false);
 
         s.cameraMover = SceneKit.Make<CameraMover>("CameraMover", canvas.transform)

@@ -69,6 +69,10 @@ public class CitadelTests : EngineTest
         Host.Run(1.6f);
         Assert.Equal(new Vector3(17.9f, 3.8f, 4.5f), Camera.main.transform.position);
         Assert.False(s.cameraMover.Get<GameObject[]>("auxilaryDecorCarriers")[4].activeSelf);
+
+        s.citadel.OpenTemplePanel(10);
+        Assert.False(s.citadel.Get<GameObject>("upgradeButton").activeSelf);
+        Assert.Same(s.citadel.Get<Sprite>("spriteUpgraded"), squares[5].sprite);
     }
 
     [Fact]

@@ -70,10 +70,12 @@ public class MainMenuTests : EngineTest
     {
         Host.Frame();
         Font english = Label("freeGameText").font;
+        Assert.NotSame(english, Label("activeLanguageText").font);
         scene.menu.ChangeLanguage();
         Assert.Equal(1, Store.LANGUAGE);
         Assert.Equal("Кампания", Label("freeGameText").text);
         Assert.NotSame(english, Label("freeGameText").font);
+        Assert.Same(english, Label("activeLanguageText").font);
         Assert.Equal("Охматдет", ChessClansKeeper.instanse.DIC_CLANS[0].clanName);
 
         scene.menu.ChangeLanguage();

@@ -106,6 +106,12 @@ public class MapTests : EngineTest
         Assert.Equal(new[] { false, false, false, false }, icons.Select(i => i.gameObject.activeSelf));
         Assert.True(Panel("useButton").activeSelf);
         Assert.False(Panel("capButton").activeSelf);
+
+        // (14, 6) touches the player's rows only across the sea: no capture.
+        scene.reflector.ClosePanel();
+        Click(14, 6);
+        Assert.Equal("Owner: Kingdom Blackwoods", Label("ownerNameText").text);
+        Assert.False(Panel("capButton").activeSelf);
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public class SettingsTests : EngineTest
         SettingsMenuController menu = s.settings;
         GameObject panel = menu.Get<GameObject>("settingsMenu");
         Text resolution = menu.Get<Text>("resolutionNameText");
+        Store.AUDIO_VOLUMES[0] = -7;
         Store.AUDIO_VOLUMES[1] = -10;
         Store.POSTULATES = 50;
         Store.ADVISES[1] = 3;
@@ -28,15 +29,16 @@ public class SettingsTests : EngineTest
         Assert.True(menu.Get<Toggle>("fullScreenToggle").isOn);
         Host.Run(0.5f);
         Assert.Equal(-10, menu.Get<Slider>("musicSlider").value);
+        Assert.Equal(-7, Mixer(menu, "audioMixerGroupMaster", "MasterVolume"));
 
         Host.PressKey(KeyCode.Escape);
         Host.Frame();
         Assert.True(panel.activeSelf);
         Assert.Equal(0, Time.timeScale);
 
-        menu.ChangeMasterVolume(-20);
-        menu.ChangeMusicVolume(-30);
-        menu.ChangeSoundVolume(-5);
+        menu.Get<Slider>("masterSlider").value = -20;
+        menu.Get<Slider>("musicSlider").value = -30;
+        menu.Get<Slider>("soundSlider").value = -5;
         Assert.Equal((-20f, -30f, -5f), (Mixer(menu, "audioMixerGroupMaster", "MasterVolume"),
             Mixer(menu, "audioMixerGroupMusic", "MusicVolume"), Mixer(menu, "audioMixerGroupSounds", "SoundVolume")));
         Assert.Equal(new[] { -20f, -30f, -5f }, Store.AUDIO_VOLUMES);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -116,6 +118,18 @@ public class StoreTests : EngineTest
             Assert.Equal(sex == 1, Playing("femaleSounds") && Playing("femaleLaughthers"));
             Assert.Equal(sex == 0 ? "LeaveMeMale" : "LeaveMeFemale", free[0].LastPlayed.name);
         }
+
+        // Every voice of a set takes its turn.
+        Store.SEX_INDEX = 0;
+        AudioSource[] voices = AudioRepository.instanse.Get<AudioSource[]>("maleSounds");
+        List<int> turn = new List<int>();
+        for (int i = 0; i < voices.Length; i++)
+        {
+            Host.Run(1.1f);
+            AudioRepository.HurtSound();
+            turn.Add(System.Array.FindIndex(voices, v => v.isPlaying));
+        }
+        Assert.Equal(Enumerable.Range(0, voices.Length), turn.OrderBy(i => i));
     }
 
     static bool Playing(string voices) =>

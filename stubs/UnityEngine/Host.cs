@@ -73,11 +73,13 @@ namespace UnityEngine
 
         /// <summary>
         /// Ends the run as a quit would: every object is destroyed, time and scenes reset, the
-        /// scripts' static fields return to their first values, PlayerPrefs are reread from disk.
+        /// scripts' static fields return to their first values, PlayerPrefs are reread from disk, and
+        /// the run's sceneLoaded listeners are dropped.
         /// </summary>
         public static void EndRun()
         {
             Engine.Reset();
+            sceneLoaded = null;
             Statics.Restore();
             Screen.SetResolution(1920, 1080, true);
             RenderSettings.skybox = null;

@@ -102,7 +102,25 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float value;
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        float current;
+
+        /// <summary>A new value raises onValueChanged, as the engine's slider does.</summary>
+        public float value
+        {
+            get => current;
+            set
+            {
+                if (current == value) return;
+                current = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class Toggle : Selectable
