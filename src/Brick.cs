@@ -45,6 +45,7 @@ public class Brick : MonoBehaviour
 
     void Deactivate()
     {
+        CancelInvoke("Deactivate");
         // The velocity is cleared so the brick does not keep its old motion when it is reused from
         // the pool.
         rigid.velocity = Vector3.zero;
