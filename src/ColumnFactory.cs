@@ -147,6 +147,8 @@ public class ColumnFactory : MonoBehaviour
         if (sleepingFoundationScripts.Count == 0)
         {
             Debug.Log("Опорные блоки кончились!");
+            pillarPositions.Add(pos);
+            columnCounter--;
             yield break;
         }
         else
