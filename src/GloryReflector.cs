@@ -9,8 +9,7 @@ using UnityEngine.UI;
 public class GloryReflector : MonoBehaviour, IPlayerPanelReflector, IFontChanger
 {
     /// <summary>
-    /// Index into possibleFonts; Display sets it from Store.LANGUAGE and ChangeOnlyLanguageNameFont
-    /// from LANGUAGE % 2 + 1.
+    /// Index into possibleFonts; Display and ChangeOnlyLanguageNameFont set it from Store.LANGUAGE.
     /// </summary>
     private int languageNumber;
 
@@ -127,9 +126,10 @@ public class GloryReflector : MonoBehaviour, IPlayerPanelReflector, IFontChanger
     /// </summary>
     public void ChangeOnlyLanguageNameFont()
     {
-        // Leaves languageNumber offset by one, but Display overwrites it before ChangeFont runs.
-        languageNumber = (Store.LANGUAGE % 2)+1;
-        activeLanguageText.font = possibleFonts[languageNumber%2];
+        // Keeps languageNumber on the current language so ChangeFont can follow directly.
+        languageNumber = Store.LANGUAGE;
+        int otherLanguage = (Store.LANGUAGE % 2)+1;
+        activeLanguageText.font = possibleFonts[otherLanguage%2];
     }
     /// <summary>
     /// 1-mainMenu  2-citadel
