@@ -92,11 +92,11 @@ public class MainMenu : MonoBehaviour
     /// <param name="index"></param>
     public void DelayedStart(int index)
     {
-        // Index 3 first runs the full campaign setup, then the rest of this method runs anyway,
-        // playing the click and scheduling StartGame a second time.
+        // Index 3 runs the full campaign setup only, which plays the click and schedules StartGame.
         if (index == 3) //чтобы если что вызвался полноценный старт кампании
         {
             DelayedStart();
+            return;
         }
 
         AudioRepository.PlaySound("ButtonClick");
