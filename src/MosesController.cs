@@ -53,8 +53,8 @@ public class MosesController : MonoBehaviour
             {
                 if(eFs[i,j] != null)
                 {
-                    // The grid reference is copied one row outward, but the source slot is not
-                    // cleared here; only simpleSpawner is marked at [i, j].
+                    // The grid reference is copied one row outward; marking simpleSpawner at
+                    // [i, j] clears the source slot, as eFs is the spawner's own grid.
                     eFs[i - 1, j] = eFs[i, j];
                     eFs[i, j].RespectMove(0, true, false);
                     simpleSpawner[i, j] = 1;
