@@ -77,6 +77,8 @@ public class StealthGamemanager : SabotageGameManager
         // end of the patrol coroutine.
         if (numberOfAtack == 0)
             StartCoroutine(PatrolmenGo());
+        else
+            patrolEnemies.Clear();
 
         enemyTurnCounter--;
     }
