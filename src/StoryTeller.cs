@@ -580,6 +580,10 @@ public class StoryTeller : MonoBehaviour
             {
                 SelectBuilding(availableTemples, false);
             }
+            else
+            {
+                storyPanel.SetActive(false);
+            }
         }
     }
 
@@ -638,9 +642,14 @@ public class StoryTeller : MonoBehaviour
                 }
                 else
                 {
-                    // Nothing is shown here, so a maxed temple leaves the panel open without a new
-                    // conversation.
+                    // Nothing is shown here, so a maxed temple hides the panel without a new
+                    // conversation; after a lost retreat the hero is still summoned, as Resume does.
                     Debug.Log("Постройка " + templeIndex + " улучшена максимально, аудиенции не будет");
+                    storyPanel.SetActive(false);
+                    if (citadelController != null)
+                    {
+                        citadelController.EndConversationAndMaybeSummonHero();
+                    }
                 }
             }
         }

@@ -107,12 +107,13 @@ public class CitadelTests : EngineTest
     [Fact]
     public void J43_AdvisorAudience()
     {
-        CitadelScene Audience(Foundation outcome, bool architectMet, int wins = 0)
+        CitadelScene Audience(Foundation outcome, bool architectMet, int wins = 0, int maxedTemple = -1)
         {
             Assert.Empty(Host.Errors);
             Host.EndRun();
             CitadelScene scene = CitadelScene.Build();
             Store.CURRENT_FOUNDATION = outcome;
+            if (maxedTemple >= 0) Store.TEMPLES[maxedTemple] = 5;
             Array.Fill(Store.FIRST_MEETING, true);
             Store.FIRST_MEETING[0] = architectMet;
             Store.CAMPAIGN_WINS = wins;
@@ -155,6 +156,12 @@ public class CitadelTests : EngineTest
         s = Audience(Foundation.foundRetreatDefeat, true);
         Assert.Equal(talks[6, 0], Advisor(s));
         s.citadel.EndConversationAndMaybeSummonHero();
+        Host.Run(0.6f);
+        Assert.True(s.summonParticles.activeSelf);
+
+        // With the Patronage at its top level there is nothing to talk of: the panel closes, and the hero is still summoned.
+        s = Audience(Foundation.foundRetreatDefeat, true, maxedTemple: 4);
+        Assert.False(s.storyPanel.activeSelf);
         Host.Run(0.6f);
         Assert.True(s.summonParticles.activeSelf);
 
