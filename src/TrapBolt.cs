@@ -35,6 +35,7 @@ public class TrapBolt : MonoBehaviour
 
     public void Sleep() // Срабатывает по событию OnTriggerEnter у ловушки
     {
+        CancelInvoke("Sleep");
         trapBoltSpamer.AddToSleep(this);
     }
 
