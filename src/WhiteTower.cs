@@ -110,6 +110,7 @@ public class WhiteTower : MonoBehaviour
     {
         fall = false;
         move = false;
+        CancelInvoke("StartMove");
         supportSpawner.DeactivateTower(this);
     }
 }
