@@ -32,6 +32,7 @@ public class SelfDestroyed : MonoBehaviour
 
     private void Sleep()
     {
+        CancelInvoke("Sleep");
         transform.localPosition = basicPosition;
         transform.localRotation = Quaternion.Euler(basicRotation);
         rb.velocity = Vector3.zero;
