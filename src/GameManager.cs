@@ -111,10 +111,10 @@ public class GameManager : MonoBehaviour
 				for (int i = enFigs.GetLowerBound(0); i <= rightEnd; i++)
 					for (int j = enFigs.GetLowerBound(1); j <= bottEnd; j++)
 					{
-						EnemyFigure ee = enFigs[i, j];
-						if (ee != null)
+						EnemyFigure enemyFigure = enFigs[i, j];
+						if (enemyFigure != null)
 						{
-							ee.ChangeOutline(value, new Color(0.745f, 0.9019f, 0.0117f, 1f));
+							enemyFigure.ChangeOutline(value, new Color(0.745f, 0.9019f, 0.0117f, 1f));
 						}
 					}
 

@@ -23,8 +23,7 @@ public class SabotageEnemyAttack : EnemyAtack
     /// <returns>результат проверки атаки</returns>
     public override bool CanAtackPlayer(Figure figure, Vector2 blackPos, Vector2 playerPos)
     {
-        // eF is indexed [row (z), column (x)], so the loops below read eF[ff, hh] with ff as the
-        // row.
+        // eF is indexed [row (z), column (x)], so the loops below read eF[row, column].
         eF = simpleSpawner.ENEMY_FIGURES;
 
         // The parameter names are crossed at the call: the x arguments below receive y values and
@@ -81,56 +80,56 @@ public class SabotageEnemyAttack : EnemyAtack
     /// </summary>
     private bool ElephantMoves(int playerX, int playerZ, int blackX, int blackZ)
     {
-        int ff;
+        int row;
 
         // When the player shares the black piece's row, neither branch runs and the result is
         // false.
         if (playerZ < blackZ)
         {
             
-            ff = blackZ - 1;
-            for (int hh = blackX - 1; hh >= 0; hh--)
+            row = blackZ - 1;
+            for (int column = blackX - 1; column >= 0; column--)
             {
-                if (ff < 0 || eF[ff, hh] != null) break;
-                if (playerX == hh && playerZ == ff)
+                if (row < 0 || eF[row, column] != null) break;
+                if (playerX == column && playerZ == row)
                 {
                     return true;
                 }
-                ff--;
+                row--;
             }
 
-            ff = blackZ - 1;
-            for (int hh = blackX + 1; hh < 10; hh++)
+            row = blackZ - 1;
+            for (int column = blackX + 1; column < 10; column++)
             {
-                if (ff < 0 || eF[ff, hh] != null) break;
-                if (playerX == hh && playerZ == ff)
+                if (row < 0 || eF[row, column] != null) break;
+                if (playerX == column && playerZ == row)
                 {
                     return true;
                 }
-                ff--;
+                row--;
             }
 
         }
         else if (playerZ > blackZ)
         {
-            ff = blackZ + 1;
-            for (int hh = blackX - 1; hh >= 0; hh--)
+            row = blackZ + 1;
+            for (int column = blackX - 1; column >= 0; column--)
             {
-                if (ff > 9 || eF[ff, hh] != null) break;
-                if (playerX == hh && playerZ == ff)
+                if (row > 9 || eF[row, column] != null) break;
+                if (playerX == column && playerZ == row)
                 {
                     return true;
                 }
-                ff++;
+                row++;
             }
 
-            ff = blackZ + 1;
-            for (int hh = blackX + 1; hh < 10; hh++)
+            row = blackZ + 1;
+            for (int column = blackX + 1; column < 10; column++)
             {
-                if (ff > 9 || eF[ff, hh] != null) break;
-                if (playerX == hh && playerZ == ff) return true;
+                if (row > 9 || eF[row, column] != null) break;
+                if (playerX == column && playerZ == row) return true;
 
-                ff++;
+                row++;
             }
         }
 

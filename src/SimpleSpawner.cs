@@ -23,7 +23,7 @@ public class SimpleSpawner : MonoBehaviour
     /// Rows with an index below this count as near the hero and get WakeEnemy; rows at or beyond it
     /// get WakeFarEnemy.
     /// </summary>
-    protected const int lengthСontrol = 8;
+    protected const int lengthControl = 8;
     protected Transform transformDeck;
     protected int totalNumberOfShifts;
     protected EnemyRepository enemyRepository;
@@ -460,9 +460,9 @@ public class SimpleSpawner : MonoBehaviour
             cages[i, 0].SetActive(false);
             fallingCageController.CreateFallingCage(cages[i, 0].transform.position, timeToMoveCage,cagesScrips[i,0].MATERIAL);
             cages[i, fieldLength - 1].SetActive(true);
-            Vector3 asd = cages[i, fieldLength - 1].transform.position;
-            asd.z += 1.1f;
-            cages[i, 0].transform.position = asd;
+            Vector3 nextRowPos = cages[i, fieldLength - 1].transform.position;
+            nextRowPos.z += 1.1f;
+            cages[i, 0].transform.position = nextRowPos;
             if (enemyFigures[i, 0] != null)
             {
                 enemyFigures[i, 0].Execute(DeactivateStatus.outOfBorder);
@@ -768,7 +768,7 @@ public class SimpleSpawner : MonoBehaviour
     private void StandartOperation(int x, int z, EnemyFigure eFs, GameObject go)
     {
         enemyFigures[x, z] = eFs;
-        if (z < lengthСontrol)
+        if (z < lengthControl)
         {
             currentWakeer.WakeEnemy(eFs);
         }
@@ -798,7 +798,7 @@ public class SimpleSpawner : MonoBehaviour
         EnemyFigure eFs;
         PrepareFigure(go, out eFs, fgr);
 
-        if ((int)zPos < lengthСontrol)
+        if ((int)zPos < lengthControl)
         {
             currentWakeer.WakeEnemy(eFs);
         }

@@ -89,7 +89,7 @@ public class StealthSpamer : SabotageSpamer
         // нахождение координат всех причастных фигур
         Figure playerFigure;
         Vector2 pos;
-        bool tempbool;
+        bool isMobile;
 
         // The pawn heirs are overwritten here, so the initial field value never reaches
         // TransformatePawn after Start.
@@ -98,8 +98,8 @@ public class StealthSpamer : SabotageSpamer
         foreach (var pair in myDic)
         {
             Vector2 enemyPos = pair.Key;
-            Figure fig = Transfomate(pair.Value, out tempbool);
-            SimpleEnemySpawn(enemyPos, fig, tempbool);
+            Figure fig = Transfomate(pair.Value, out isMobile);
+            SimpleEnemySpawn(enemyPos, fig, isMobile);
             keys.Add(pair.Key);
         }
         // Throws if the variant holds no pieces, because keys would be empty.

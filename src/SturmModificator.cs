@@ -220,8 +220,8 @@ public class SturmModificator : MonoBehaviour
     /// </summary>
     public static Figure GetFigureType(out int index, out int awards)
     {
-        int index1 = UnityEngine.Random.Range(0, instanse.ghostSecretProbability.Length);
-        Figure figureType = instanse.ghostSecretProbability[index1];
+        int randomIndex = UnityEngine.Random.Range(0, instanse.ghostSecretProbability.Length);
+        Figure figureType = instanse.ghostSecretProbability[randomIndex];
         index = instanse.DIC_GHOST_INDEX[figureType];
         awards = instanse.DIC_AWARDS[figureType];
         return figureType;

@@ -26,9 +26,9 @@ public class Tank : MonoBehaviour
     private void Start()
     {
         anim = GetComponent<Animator>();
-        GameObject gg = GameObject.Find("Deck");
-        utils = gg.GetComponent<Utils>();
-        transformDeck = gg.GetComponent<Transform>();
+        GameObject deck = GameObject.Find("Deck");
+        utils = deck.GetComponent<Utils>();
+        transformDeck = deck.GetComponent<Transform>();
         playerTransform = GameObject.Find("Player").GetComponent<Transform>();
         // Called again because the first OnEnable runs before anim is set, so it would skip the
         // animation.

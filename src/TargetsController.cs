@@ -365,8 +365,8 @@ public class TargetsController : MonoBehaviour
             case TypesOfTarget.useBonus:
                 // Throws if avaiableBonuses is empty, so AVAIABLE_BONUSES has to be set before the
                 // first useBonus goal.
-                int jjj = UnityEngine.Random.Range(0, avaiableBonuses.Count);
-                countedBonus = avaiableBonuses[jjj];
+                int bonusIndex = UnityEngine.Random.Range(0, avaiableBonuses.Count);
+                countedBonus = avaiableBonuses[bonusIndex];
                 shortName = Store.instanse.DICT_DEFS[countedBonus].hisName;
                 awardSum = DIC_Bonus_Awards[countedBonus];
                 CreateString(4, true);
@@ -374,8 +374,8 @@ public class TargetsController : MonoBehaviour
                 Observer.BonusUsed.AddListener(CheckBonusUsed);
                 break;
             case TypesOfTarget.killLikeChess:
-                int ggg = UnityEngine.Random.Range(0, enemyRepository.VARIANTS.Count);
-                countedFigure = enemyRepository.VARIANTS[ggg];
+                int figureIndex = UnityEngine.Random.Range(0, enemyRepository.VARIANTS.Count);
+                countedFigure = enemyRepository.VARIANTS[figureIndex];
                 // Barricades cannot be a chess-rule target. The draw is redone, and goalIndex is
                 // stepped back so the recursive call reuses the same campaign slot.
                 if (countedFigure == Figure.Barricade)
@@ -391,8 +391,8 @@ public class TargetsController : MonoBehaviour
                 Observer.EnemyKilledByPlayer.AddListener(CheckKillingByPlayer);
                 break;
             case TypesOfTarget.killedWithBonus:
-                int kkk = UnityEngine.Random.Range(0, enemyRepository.VARIANTS.Count);
-                countedFigure = enemyRepository.VARIANTS[kkk];
+                int killedFigureIndex = UnityEngine.Random.Range(0, enemyRepository.VARIANTS.Count);
+                countedFigure = enemyRepository.VARIANTS[killedFigureIndex];
                 shortName = DIC_FNAMES[countedFigure];
                 awardSum = 50;
                 CreateString(6, true);
