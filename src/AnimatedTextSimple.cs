@@ -31,7 +31,7 @@ public class AnimatedTextSimple : MonoBehaviour
         sleepingSymbols = new List<SymbolAnimated>();
         for (int i = 0; i < sybbolPoolLimit; i++)
         {
-            GameObject go = (GameObject)Instantiate(prefabSymbol[Store.LANGUAGE % 2]);
+            GameObject go = Instantiate(prefabSymbol[Store.LANGUAGE % 2]);
             go.GetComponent<RectTransform>().SetParent(transformCanvas);
             SymbolAnimated symbolAnimated = go.GetComponent<SymbolAnimated>();
             symbolAnimated.ReportTo(this);

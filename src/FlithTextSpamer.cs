@@ -29,7 +29,7 @@ public class FlithTextSpamer : MonoBehaviour
             sleepingFlithText = new List<FlithText>();
             for (int i = 0; i < howMany; i++)
             {
-                go = (GameObject)Instantiate(prefabFlithText);
+                go = Instantiate(prefabFlithText);
                 go.transform.SetParent(flithTextAnchor);
                 go.SetActive(false);
                 tFlithText = go.GetComponent<FlithText>();

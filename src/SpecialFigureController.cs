@@ -118,7 +118,7 @@ public class SpecialFigureController : MonoBehaviour
     private void AddIndicator(int n, Transform figureTransform)
     {
         GameObject snowFlake;
-        snowFlake = Instantiate(prefabIndicators[n]) as GameObject;
+        snowFlake = Instantiate(prefabIndicators[n]);
         snowFlake.transform.SetParent(figureTransform);
         snowFlake.transform.localPosition = new Vector3(0, -0.1f, 0);
     }
@@ -162,7 +162,7 @@ public class SpecialFigureController : MonoBehaviour
     private void SpamBonus()
     {
         GameObject bonus;
-        bonus = Instantiate(prefabBonus) as GameObject;
+        bonus = Instantiate(prefabBonus);
         // The bonus takes the player's preferred weapon type and is pulled straight to the player.
         bonus.GetComponent<PowerUp>().SetType(Store.instanse.DICT_DEFS[Store.PREFERED_WEAPON]);
         simpleSpawner.AddBonusOrTrap(bonus);
@@ -178,7 +178,7 @@ public class SpecialFigureController : MonoBehaviour
     private void AddThiefAura(Transform figureTransform)
     {
         GameObject obj;
-        obj = Instantiate(prefabThiefAura) as GameObject;
+        obj = Instantiate(prefabThiefAura);
         obj.transform.SetParent(figureTransform);
         obj.transform.localPosition = new Vector3(0, 0.6f, 0);
         ThiefSensor sens = obj.GetComponent<ThiefSensor>();
@@ -213,11 +213,11 @@ public class SpecialFigureController : MonoBehaviour
         if (rounds % 3 == 0)
         {
             twinsCounter = 0;
-            tempGrid = new EnemyFigure[8, 24];
+            tempGrid = new EnemyFigure[8, simpleSpawner.FIELD_LENGTH];
             for (int i = 0; i < 8; i++)
             {
                 // Column 0 is left out of the copy, so no figure in column 0 can split.
-                for (int j = 1; j < 24; j++)
+                for (int j = 1; j < simpleSpawner.FIELD_LENGTH; j++)
                 {
                     tempGrid[i, j] = eFs[i, j];
                 }
