@@ -97,8 +97,7 @@ public class ColumnFactory : MonoBehaviour
     }
 
     int SetNewLimit() {
-        int currentLevelNumber = Store.CURRENT_LEVEL;
-        switch (currentLevelNumber)
+        switch (Store.CURRENT_LEVEL)
         {
             case 0:
                 columnLimit = 1;

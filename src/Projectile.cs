@@ -13,8 +13,7 @@ public class Projectile : MonoBehaviour
     {
         isMoving = true;
 
-        Vector3 startPos = sPos;
-        transform.position = startPos;
+        transform.position = sPos;
 
         Destroy(this.gameObject, 4);
     }
