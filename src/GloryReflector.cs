@@ -128,8 +128,7 @@ public class GloryReflector : MonoBehaviour, IPlayerPanelReflector, IFontChanger
     {
         // Keeps languageNumber on the current language so ChangeFont can follow directly.
         languageNumber = Store.LANGUAGE;
-        int otherLanguage = (Store.LANGUAGE % 2)+1;
-        activeLanguageText.font = possibleFonts[otherLanguage%2];
+        activeLanguageText.font = possibleFonts[((Store.LANGUAGE % 2)+1)%2];
     }
     /// <summary>
     /// 1-mainMenu  2-citadel
