@@ -229,18 +229,19 @@ public class GameManager : MonoBehaviour
 			// set-16 override below.
 			if (Store.CURRENT_LEVEL > 0 && Store.CURRENT_LEVEL < 5)
 			{
-				// This table has no Hostage or Pillar key, and the decrement table below also has
-				// no Trappo. ChangeFilth indexes the dictionary directly, so capturing one of
-				// those types on these levels throws KeyNotFoundException.
+				// ChangeFilth indexes the dictionary directly, so these tables keep every key of the
+				// first ones, Hostage and Pillar included.
 				filthIncremets = new Dictionary<Figure, int>
 				{
 					{ Figure.Pawn, 0 }, { Figure.Bishop, 0 }, { Figure.Knight, 0 }, { Figure.Qween, 0 },
-					{ Figure.Rook, 0 }, { Figure.King, 0 }, { Figure.Trappo, 0 }, { Figure.Barricade, 0}, { Figure.Warlock, 0 }
+					{ Figure.Rook, 0 }, { Figure.King, 0 }, { Figure.Trappo, 0 }, { Figure.Barricade, 0}, { Figure.Warlock, 0 },
+					{ Figure.Hostage, 0 },{ Figure.Pillar, 0 }
 				};
 				filthDecrements = new Dictionary<Figure, int>
 				{
 					{ Figure.Pawn, 0 }, { Figure.Bishop, 0 }, { Figure.Knight, 0 }, { Figure.Qween, 0 },
-					{ Figure.Rook, 0 }, { Figure.King, 0 }, { Figure.Barricade, 0 }, { Figure.Warlock, 0 }
+					{ Figure.Rook, 0 }, { Figure.King, 0 }, { Figure.Barricade, 0 }, { Figure.Warlock, 0 },
+					{ Figure.Hostage, 0 },{ Figure.Pillar, 0 }
 				};
 
 				flithTextSpamer.DelayedStart(true, 40);

@@ -531,10 +531,10 @@ public class PlayerHunter : MonoBehaviour, ICanbeAnimated
     public int ENERGY { get { return energy; } }
     protected void SetDangerLevel()
     {
-        // Kings always cost 20 until ResetDamageFromKings changes it; the other figures depend on
-        // the enemy level plus the acid bonus.
-        DIC_DamagePenalty = new Dictionary<Figure, int> { { Figure.King, 20 } };
-        // Levels outside 0..2 leave only the king entry.
+        // Kings cost 20 until ResetDamageFromKings changes it, the warlock always 20; the other
+        // figures depend on the enemy level plus the acid bonus.
+        DIC_DamagePenalty = new Dictionary<Figure, int> { { Figure.King, 20 }, { Figure.Warlock, 20 } };
+        // Levels outside 0..2 leave only the king and warlock entries.
         switch (Store.ENEMY_LEVEL)
         {
             case 0:
